@@ -1,0 +1,82 @@
+namespace DocuSign.Integration.LorleLia.Installer.Properties
+{
+    using System.CodeDom.Compiler;
+    using System.ComponentModel;
+    using System.Diagnostics;
+    using System.Globalization;
+    using System.Resources;
+
+    /// <summary>
+    /// A strongly-typed resource class, for looking up localized strings, etc.
+    /// </summary>
+    [GeneratedCode("System.Resources.Tools.StronglyTypedResourceBuilder", "4.0.0.0")]
+    [DebuggerNonUserCode]
+    internal class Resources
+    {
+        private static ResourceManager resourceMan;
+
+        private static CultureInfo resourceCulture;
+
+        internal Resources()
+        {
+        }
+
+        /// <summary>
+        /// Returns the cached ResourceManager instance used by this class.
+        /// </summary>
+        [EditorBrowsable(EditorBrowsableState.Advanced)]
+        internal static ResourceManager ResourceManager
+        {
+            get
+            {
+                if (resourceMan == null)
+                {
+                    ResourceManager temp = new ResourceManager("DocuSign.Integration.LorleLia.Installer.Properties.Resources", typeof(Resources).Assembly);
+                    resourceMan = temp;
+                }
+
+                return resourceMan;
+            }
+        }
+
+        /// <summary>
+        /// Overrides the current thread's CurrentUICulture property for all
+        /// resource lookups using this strongly typed resource class.
+        /// </summary>
+        [EditorBrowsable(EditorBrowsableState.Advanced)]
+        internal static CultureInfo Culture
+        {
+            get
+            {
+                return resourceCulture;
+            }
+
+            set
+            {
+                resourceCulture = value;
+            }
+        }
+
+        /// <summary>
+        /// Looks up a localized string for the license agreement.
+        /// </summary>
+        internal static string Eula
+        {
+            get
+            {
+                return ResourceManager.GetString("Eula", resourceCulture);
+            }
+        }
+
+        /// <summary>
+        /// Looks up a localized string for the ribbon bar.
+        /// </summary>
+        internal static string RibbonBar
+        {
+            get
+            {
+                return ResourceManager.GetString("RibbonBar", resourceCulture);
+            }
+        }
+    }
+}

@@ -1,0 +1,9 @@
+namespace DocuSign.Integrations.Authentication.RemoteSession
+{
+    public enum LoginStatus
+    {
+        Success,
+        Failure,
+        AccessDenied
+    }
+}

@@ -1,0 +1,38 @@
+using System.Linq;
+using DocuSign.Integrations.Authentication.Caching;
+using Xunit;
+
+// J30 MemoryCache.
+public class MemoryCacheTests
+{
+    [Fact]
+    public void PushGetPopAndCounts()
+    {
+        var cache = new MemoryCache();
+        cache.Push("one", "a");
+        cache.Push("two", "b");
+        cache.Push("uno", "a");
+
+        Assert.Equal("uno", cache.Get("a"));
+        Assert.Equal("two", cache.Pop("b"));
+        Assert.Equal("", cache.Pop("b"));
+        Assert.Equal(1, cache.ItemsInCache());
+        Assert.Equal(2, cache.PeakCount());
+    }
+
+    [Theory]
+    [InlineData("a", "b,c")]
+    [InlineData("b", "a,c")]
+    [InlineData("c", "a,b")]
+    public void DumpByDateKeepsInsertionOrderAfterRemoval(string removed, string expected)
+    {
+        var cache = new MemoryCache();
+        foreach (var key in new[] { "a", "b", "c" })
+            cache.Push("data", key);
+
+        cache.Pop(removed);
+        cache.Push("data", "d");
+
+        Assert.Equal(expected + ",d", string.Join(",", cache.GetCacheDumpByDate().Select(i => i.CacheKey)));
+    }
+}

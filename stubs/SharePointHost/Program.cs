@@ -72,6 +72,8 @@ namespace SharePointHost
                 Directory.CreateDirectory(Path.GetDirectoryName(target));
                 File.Copy(source, target, true);
             }
+            // As on Windows, "/path" is a relative URI for the pages (Mono reads this once per AppDomain).
+            Environment.SetEnvironmentVariable("MONO_URI_DOTNETRELATIVEORABSOLUTE", "true");
             return (Gateway)ApplicationHost.CreateApplicationHost(typeof(Gateway), "/", siteFolder);
         }
 

@@ -1,0 +1,76 @@
+using System;
+using System.Collections.Generic;
+using System.IO;
+using System.Linq;
+using System.Net;
+using System.Net.Http;
+using System.Net.Http.Headers;
+using System.Net.Sockets;
+using System.Text;
+using System.Xml.Linq;
+using Microsoft.SharePoint;
+using SharePointHost;
+
+// The site folder that BelmeMex's build assembles (Tests.csproj copies it to site/) and its sample farm, with one more
+// user: "owner" administers the web (full control) but not the site collection, so the Secure Store refuses him.
+// The test process reads that farm through SharePoint_FarmFile / SharePoint_FeaturesFolder.
+internal static class SampleSite
+{
+    public static readonly string Folder = Path.Combine(AppDomain.CurrentDomain.BaseDirectory, "site");
+    public static readonly Guid Documents = new Guid("6f1c2b9e-3d4a-4e5f-8a7b-1c2d3e4f5a6b");
+
+    static SampleSite()
+    {
+        string farmFile = Path.Combine(Folder, "sample-farm.xml");
+        XDocument farm = XDocument.Load(farmFile);
+        XElement site = farm.Root.Element("WebApplication").Element("Site");
+        if (!site.Elements("User").Any(u => (string)u.Attribute("Login") == "owner"))
+        {
+            site.Elements("User").Last().AddAfterSelf(new XElement("User", new XAttribute("Login", "owner"), new XAttribute("Permission", "full")));
+            farm.Save(farmFile);
+        }
+        Environment.SetEnvironmentVariable("SharePoint_FarmFile", farmFile);
+        Environment.SetEnvironmentVariable("SharePoint_FeaturesFolder", Path.Combine(Folder, "FEATURES"));
+    }
+
+    public static SPSite Open() => new SPSite("http://127.0.0.1/");
+}
+
+// The SharePoint host serving the sample site in-process on a free port. Each host runs the pages in a new ASP.NET
+// AppDomain (unloaded on Dispose) with a farm of its own, so tests share no state.
+internal sealed class Host : IDisposable
+{
+    private readonly Server server;
+    private readonly HttpClient client = new HttpClient(new HttpClientHandler { AllowAutoRedirect = false });
+
+    public Host()
+    {
+        var listener = new TcpListener(IPAddress.Loopback, 0);
+        listener.Start();
+        int port = ((IPEndPoint)listener.LocalEndpoint).Port;
+        listener.Stop();
+        server = Server.Start(SampleSite.Folder, port);
+        client.BaseAddress = new Uri("http://127.0.0.1:" + port + "/_layouts/15/BelmeMex/");
+    }
+
+    /// <summary>The farm as the pages see it, from the test probe page FarmProbe.aspx at the site's root.</summary>
+    public string Farm(string query = "")
+    {
+        return Send("admin", "/FarmProbe.aspx" + query).Content.ReadAsStringAsync().Result.Trim();
+    }
+
+    /// <summary>GET the page, or POST the form to it, as the user (Basic authentication).</summary>
+    public HttpResponseMessage Send(string user, string page, IDictionary<string, string> form = null)
+    {
+        var request = new HttpRequestMessage(form == null ? HttpMethod.Get : HttpMethod.Post, page);
+        request.Content = form == null ? null : new FormUrlEncodedContent(form);
+        request.Headers.Authorization = new AuthenticationHeaderValue("Basic", Convert.ToBase64String(Encoding.UTF8.GetBytes(user + ":x")));
+        return client.SendAsync(request).Result;
+    }
+
+    public void Dispose()
+    {
+        client.Dispose();
+        server.Dispose();
+    }
+}

@@ -13,7 +13,7 @@ using SharePointHost;
 
 // The site folder that BelmeMex's build assembles (Tests.csproj copies it to site/) and its sample farm, with one more
 // user: "owner" administers the web (full control) but not the site collection, so the Secure Store refuses him.
-// The test process reads that farm through SharePoint_FarmFile / SharePoint_FeaturesFolder.
+// The test process reads that farm too (app.config).
 internal static class SampleSite
 {
     public static readonly string Folder = Path.Combine(AppDomain.CurrentDomain.BaseDirectory, "site");
@@ -29,8 +29,6 @@ internal static class SampleSite
             site.Elements("User").Last().AddAfterSelf(new XElement("User", new XAttribute("Login", "owner"), new XAttribute("Permission", "full")));
             farm.Save(farmFile);
         }
-        Environment.SetEnvironmentVariable("SharePoint_FarmFile", farmFile);
-        Environment.SetEnvironmentVariable("SharePoint_FeaturesFolder", Path.Combine(Folder, "FEATURES"));
     }
 
     public static SPSite Open() => new SPSite("http://127.0.0.1/");

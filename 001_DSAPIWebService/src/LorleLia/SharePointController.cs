@@ -18,7 +18,7 @@ namespace BelmeMex.Layouts.BelmeMex
     /// application "DocuSign" (StaticUtils.SecureStoreApplicationId, field ApiPassword), which the installer and
     /// Activate.aspx write through StaticUtils.StoreInSharePointSecureStorage and the controller reads back here.
     /// </summary>
-    public class SharePointController
+    public partial class SharePointController
     {
         private DSConfig config;
 
@@ -100,11 +100,6 @@ namespace BelmeMex.Layouts.BelmeMex
 
         public string RestError { get; private set; }
 
-        public string DocuSignEmail
-        {
-            get { throw new NotImplementedException(); }
-        }
-
         /// <summary>
         /// Site collection administrator or administrator of the web.
         /// </summary>
@@ -136,6 +131,21 @@ namespace BelmeMex.Layouts.BelmeMex
         public bool AccountCredentialsExist()
         {
             return !string.IsNullOrEmpty(ReadApiPassword()) && !string.IsNullOrEmpty(Config.AccountId);
+        }
+
+        /// <summary>
+        /// The site's DocuSign account, logged in with the configured login and the API password from the Secure Store;
+        /// null with RestError set when that fails.
+        /// </summary>
+        private Account LoginSiteAccount()
+        {
+            Account account = new Account { Email = Config.Email, ApiPassword = ReadApiPassword(), AccountId = Config.AccountId };
+            if (account.Login())
+            {
+                return account;
+            }
+            RestError = account.RestError.message;
+            return null;
         }
 
         /// <summary>
@@ -229,66 +239,6 @@ namespace BelmeMex.Layouts.BelmeMex
         }
 
         public bool CheckForUserCredentials()
-        {
-            throw new NotImplementedException();
-        }
-
-        public bool CanUserAddItems()
-        {
-            throw new NotImplementedException();
-        }
-
-        public string GetURLForNewAction(string action)
-        {
-            throw new NotImplementedException();
-        }
-
-        public void CreateEnvelope(NameValueCollection queryString, string action)
-        {
-            throw new NotImplementedException();
-        }
-
-        public void ShowConsoleView(NameValueCollection queryString, string action)
-        {
-            throw new NotImplementedException();
-        }
-
-        public string GetEnvelopeStatus(string envelopeId)
-        {
-            throw new NotImplementedException();
-        }
-
-        public JArray GetEnvelopeFirstRecipients(string envelopeId)
-        {
-            throw new NotImplementedException();
-        }
-
-        public string GetEnvelopeView(string returnUrl, string envelopeId)
-        {
-            throw new NotImplementedException();
-        }
-
-        public string GetEnvelopeViewUrl(string envelopeId)
-        {
-            throw new NotImplementedException();
-        }
-
-        public void AttachAccount()
-        {
-            throw new NotImplementedException();
-        }
-
-        public void ProvisionAccount()
-        {
-            throw new NotImplementedException();
-        }
-
-        public void AddMember()
-        {
-            throw new NotImplementedException();
-        }
-
-        public void UpdateAccountSettings()
         {
             throw new NotImplementedException();
         }

@@ -1,5 +1,5 @@
 // Stand-in for the DocuSign service behind DocuSign's client library: one in-memory store of accounts, users,
-// members (a user in an account, with the API password the service issues) and envelopes. It is seeded once
+// members (a user in an account; the service issues each user one API password) and envelopes. It is seeded once
 // from the JSON file named by the app setting DocuSign.SeedFile, and every URL it builds starts with the app
 // setting DocuSign.BaseAddress (environment variables DocuSign_SeedFile / DocuSign_BaseAddress when unset).
 using System;
@@ -46,7 +46,9 @@ namespace DocuSign.Integrations.Client
 
         internal static Member AddMember(ServiceUser user, ServiceAccount account)
         {
-            var member = new Member { User = user, Account = account, ApiPassword = Guid.NewGuid().ToString("N") };
+            // The API password is the user's: the same in every account the user belongs to
+            var apiPassword = Members.Where(m => m.User == user).Select(m => m.ApiPassword).FirstOrDefault() ?? Guid.NewGuid().ToString("N");
+            var member = new Member { User = user, Account = account, ApiPassword = apiPassword };
             Members.Add(member);
             return member;
         }

@@ -3,6 +3,7 @@
 <%@ Import Namespace="BelmeMex.Layouts.BelmeMex" %>
 <%-- Test probe, copied to the root of the tests' site folder: the farm as the host's pages see it, as plain text.
      ?listid=ID: the library's DocSign_Enabled flag, then its custom actions as |Title@Location@Sequence (+ribbon: with the ribbon XML).
+     ?list=TITLE&fields=A,B: each item of the root web's list as a line of those fields' values joined by |.
      Else: whether the controller finds the site's DocuSign credentials once the site's configuration names an account. --%>
 <%
     SPSite site = SPContext.Current.Site;
@@ -14,6 +15,13 @@
         foreach (SPUserCustomAction action in list.UserCustomActions)
         {
             Response.Write("|" + action.Title + "@" + action.Location + "@" + action.Sequence + (("" + action.CommandUIExtension).StartsWith("<CommandUIExtension>") ? "+ribbon" : ""));
+        }
+    }
+    else if (Request.QueryString["list"] != null)
+    {
+        foreach (SPListItem item in site.RootWeb.Lists.TryGetList(Request.QueryString["list"]).Items)
+        {
+            Response.Write(string.Join("|", Array.ConvertAll(Request.QueryString["fields"].Split(','), f => "" + item[f])) + "\n");
         }
     }
     else

@@ -7,6 +7,7 @@ using System.Net.Http;
 using System.Net.Http.Headers;
 using System.Net.Sockets;
 using System.Text;
+using System.Text.RegularExpressions;
 using System.Xml.Linq;
 using Microsoft.SharePoint;
 using SharePointHost;
@@ -32,6 +33,8 @@ internal static class SampleSite
     }
 
     public static SPSite Open() => new SPSite("http://127.0.0.1/");
+
+    public static string Text(this HttpResponseMessage response) => response.Content.ReadAsStringAsync().Result;
 }
 
 // The SharePoint host serving the sample site in-process on a free port. Each host runs the pages in a new ASP.NET
@@ -64,6 +67,45 @@ internal sealed class Host : IDisposable
         request.Content = form == null ? null : new FormUrlEncodedContent(form);
         request.Headers.Authorization = new AuthenticationHeaderValue("Basic", Convert.ToBase64String(Encoding.UTF8.GetBytes(user + ":x")));
         return client.SendAsync(request).Result;
+    }
+
+    public string Get(string user, string page) => Send(user, page).Text();
+
+    /// <summary>
+    /// Posts the page's form back as a browser does: the current values in its HTML (hidden and text inputs, ticked boxes
+    /// and radios, selected options), then the changes "name=value" ("name" alone leaves the field out).
+    /// </summary>
+    public HttpResponseMessage Postback(string user, string page, string html, params string[] changes)
+    {
+        var form = new Dictionary<string, string>();
+        foreach (Match input in Regex.Matches(html, "<input[^>]*>"))
+        {
+            Dictionary<string, string> a = Regex.Matches(input.Value, "(\\w+)=\"([^\"]*)\"").Cast<Match>().ToDictionary(m => m.Groups[1].Value, m => WebUtility.HtmlDecode(m.Groups[2].Value));
+            string type = a.ContainsKey("type") ? a["type"] : "text";
+            if (a.ContainsKey("name") && type != "submit" && (a.ContainsKey("checked") || type != "checkbox" && type != "radio"))
+            {
+                form[a["name"]] = a.ContainsKey("value") ? a["value"] : type == "checkbox" ? "on" : string.Empty;
+            }
+        }
+        foreach (Match select in Regex.Matches(html, "<select name=\"([^\"]*)\"([^>]*)>(.*?)</select>", RegexOptions.Singleline))
+        {
+            Match option = Regex.Match(select.Groups[3].Value, "<option selected=\"selected\" value=\"([^\"]*)\"");
+            option = option.Success || select.Groups[2].Value.Contains("size=") ? option : Regex.Match(select.Groups[3].Value, "<option value=\"([^\"]*)\"");
+            if (option.Success)
+            {
+                form[select.Groups[1].Value] = WebUtility.HtmlDecode(option.Groups[1].Value);
+            }
+        }
+        foreach (string change in changes)
+        {
+            string[] pair = change.Split(new[] { '=' }, 2);
+            form.Remove(pair[0]);
+            if (pair.Length == 2)
+            {
+                form[pair[0]] = pair[1];
+            }
+        }
+        return Send(user, page, form);
     }
 
     public void Dispose()

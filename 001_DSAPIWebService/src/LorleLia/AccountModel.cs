@@ -277,6 +277,7 @@ namespace BelmeMex.Layouts.BelmeMex
                         item.DocuSignUserId = (string)docuSignAccountConfigurationListItem[UserIDColumn];
                         item.ApiPassword = (string)docuSignAccountConfigurationListItem[PasswordColumn];
                         item.Email = (string)docuSignAccountConfigurationListItem[LoginColumn];
+                        item.Environment = (string)docuSignAccountConfigurationListItem[EnvironmentColumn];
                         item.CoC = (bool)docuSignAccountConfigurationListItem[CoCColumn];
                         item.EmailSubject = (string)docuSignAccountConfigurationListItem[EmailSubjectColumn];
                         item.EmailBody = (string)docuSignAccountConfigurationListItem[EmailBodyColumn];

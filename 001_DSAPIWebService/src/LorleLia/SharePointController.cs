@@ -1,6 +1,7 @@
 using System;
 using System.Collections.Generic;
 using System.Collections.Specialized;
+using System.Linq;
 using System.Runtime.InteropServices;
 using System.Web.UI.WebControls;
 using DocuSign.Integrations.Client;
@@ -59,7 +60,8 @@ namespace BelmeMex.Layouts.BelmeMex
         #endregion
 
         /// <summary>
-        /// The site's DocuSign settings, read once from the "DocuSign Account Configuration" item (defaults when there is none).
+        /// The site's DocuSign settings, read once from the "DocuSign Account Configuration" item (defaults when there is none),
+        /// with the API password from the Secure Store as SystemSendPassword.
         /// </summary>
         public DSConfig Config
         {
@@ -93,6 +95,7 @@ namespace BelmeMex.Layouts.BelmeMex
                         config.DocumentNamingScheme = (DSConfig.CompletedDocumentNaming)item.DocumentNamingConvention;
                         config.StatusRefresh = item.StatusRefresh;
                     }
+                    config.SystemSendPassword = ReadApiPassword() ?? string.Empty;
                 }
                 return config;
             }
@@ -193,54 +196,206 @@ namespace BelmeMex.Layouts.BelmeMex
             };
         }
 
+        /// <summary>
+        /// The configured DocuSign environment's name.
+        /// </summary>
         public string GetEnvironment()
         {
-            throw new NotImplementedException();
+            return Config.DSEnvironment.ToString();
         }
 
+        /// <summary>
+        /// Writes Config to the "DocuSign Account Configuration" item and, when storeSecurely, the API password to the
+        /// Secure Store (which refuses a non-administrator with "Access is denied to the Secure Store Service.").
+        /// </summary>
         public void UpdateConfig(bool storeSecurely)
         {
-            throw new NotImplementedException();
+            new AccountModel(Web, Site).UpdateAccountList(new AccountListItem
+            {
+                DocuSignAccountIdGuid = Config.AccountId,
+                DocuSignUserId = Config.SystemSendUserId,
+                Email = Config.Email,
+                EmailSubject = Config.EmailSubject,
+                EmailBody = Config.EmailBody,
+                Environment = Config.DSEnvironment.ToString(),
+                ProxyUrl = Config.ProxyUrl,
+                ProxyUser = Config.ProxyUser,
+                ProxyPassword = Config.ProxyPassword,
+                CoC = Config.IncludeCoC,
+                UserCreationEnabled = Config.UserCreationEnabled,
+                DocumentStorage = (int)Config.DocumentStorage,
+                DocumentStorageFolderID = Config.DocumentStorageFolderID,
+                DocumentStorageFolderTitle = Config.DocumentStorageFolderTitle,
+                DocumentStorageSiteTitle = Config.DocumentStorageSiteTitle,
+                DocumentStorageSiteUrl = Config.DocumentStorageSiteUrl,
+                DocumentVersioning = (int)Config.DocumentVersioning,
+                DocumentNamingConvention = (int)Config.DocumentNamingScheme,
+                StatusRefresh = Config.StatusRefresh
+            });
+            if (storeSecurely)
+            {
+                StaticUtils.StoreInSharePointSecureStorage(Site, Config.SystemSendPassword);
+            }
         }
 
+        /// <summary>
+        /// Logs in to DocuSign (and, when storeSecurely, stores the login's API password for the site);
+        /// null with RestError set when the service refuses the login.
+        /// </summary>
         public Account Login(string email, string password, bool storeSecurely)
         {
-            throw new NotImplementedException();
+            Account account = new Account { Email = email, Password = password };
+            if (!account.Login())
+            {
+                RestError = account.RestError.message;
+                return null;
+            }
+            if (storeSecurely)
+            {
+                Config.SystemSendPassword = account.ApiPassword;
+                StaticUtils.StoreInSharePointSecureStorage(Site, account.ApiPassword);
+            }
+            return account;
         }
 
+        /// <summary>
+        /// The DocuSign accounts that the login belongs to.
+        /// </summary>
         public Logins VerifyAccountSettings(Account account)
         {
-            throw new NotImplementedException();
+            return account.LoginAccounts;
         }
 
+        /// <summary>
+        /// Makes the login's account the site's DocuSign account; when asked, records the current user as that DocuSign user.
+        /// </summary>
         internal void SaveLoginToSharePoint(DocuSignAccountInfo info, bool createUserIfNeeded)
         {
-            throw new NotImplementedException();
+            Config.AccountId = info.AccountIdGuid;
+            Config.SystemSendUserId = info.UserId;
+            Config.Email = info.UserEmail;
+            UpdateConfig(false);
+            if (createUserIfNeeded)
+            {
+                string[] names = FirstAndLastName(info.UserName);
+                AddDocuSignUser(info.UserId, names[0], names[1], info.UserEmail);
+            }
         }
 
+        /// <summary>
+        /// Creates a DocuSign account with this admin user and makes it the site's account; false with RestError on failure.
+        /// </summary>
         public bool CreateAccount(string email, string password, string companyName, string firstName, string lastName)
         {
-            throw new NotImplementedException();
+            Account account = new Account { AccountName = companyName, UserName = firstName + " " + lastName, Email = email, Password = password };
+            if (!account.Create(null, null))
+            {
+                RestError = account.RestError.message;
+                return false;
+            }
+            Config.SystemSendPassword = account.ApiPassword;
+            StaticUtils.StoreInSharePointSecureStorage(Site, account.ApiPassword);
+            SaveLoginToSharePoint(new DocuSignAccountInfo(account), true);
+            return true;
         }
 
+        /// <summary>
+        /// Makes the current SharePoint user a member of the site's DocuSign account and records the "DocuSign User" item.
+        /// With a password, the user's own DocuSign login is used when it is already in the site's account; a wrong password
+        /// for a member fails with the service's message. Without one, a new member gets a generated password.
+        /// </summary>
         public bool CreateUserAutomatically(ref NewUser user, out string message, string password)
         {
-            throw new NotImplementedException();
+            message = null;
+            if (!AccountCredentialsExist())
+            {
+                message = "There is no DocuSign account configured for this site. Please contact your SharePoint administrator.";
+                return false;
+            }
+            string[] names = FirstAndLastName(Web.CurrentUser.Name);
+            user.firstName = names[0];
+            user.lastName = names[1];
+            user.userName = Web.CurrentUser.Name;
+            user.email = Web.CurrentUser.Email;
+            user.password = password ?? Guid.NewGuid().ToString("N");
+
+            Account login = password == null ? null : Login(user.email, password, false);
+            string loginError = password != null && login == null ? RestError : null;
+            if (login != null && login.LoginAccounts.LoginAccounts.Any(a => string.Equals(a.AccountIdGuid, Config.AccountId, StringComparison.OrdinalIgnoreCase)))
+            {
+                user.userId = login.UserId;
+            }
+            else
+            {
+                Account site = LoginSiteAccount();
+                if (site == null)
+                {
+                    message = RestError;
+                    return false;
+                }
+                if (!site.AddUser(user))
+                {
+                    message = loginError ?? site.RestError.message;
+                    return false;
+                }
+            }
+            AddDocuSignUser(user.userId, user.firstName, user.lastName, user.email);
+            return true;
         }
 
+        /// <summary>
+        /// Deletes every item of the "DocuSign User" and "DocuSign Statuses" lists.
+        /// </summary>
         public void ResetUsersAndStatuses()
         {
-            throw new NotImplementedException();
+            foreach (string list in new[] { "DocuSign User", "DocuSign Statuses" })
+            {
+                foreach (SPListItem item in Web.Lists.TryGetList(list).Items.Cast<SPListItem>().ToList())
+                {
+                    item.Delete();
+                }
+            }
         }
 
+        /// <summary>
+        /// The "DS User Creation Enabled" setting of the web's configuration.
+        /// </summary>
         public bool IsAutomaticUserCreationEnabled(SPWeb web)
         {
-            throw new NotImplementedException();
+            return new SharePointController(web, Site).Config.UserCreationEnabled;
         }
 
+        /// <summary>
+        /// Whether the current user has a "DocuSign User" item.
+        /// </summary>
         public bool CheckForUserCredentials()
         {
-            throw new NotImplementedException();
+            SPList list = Web.Lists.TryGetList("DocuSign User");
+            return list != null && list.Items.Cast<SPListItem>().Any(item => item["SharePoint User ID"] as int? == Web.CurrentUser.ID);
+        }
+
+        /// <summary>
+        /// Adds the current user's "DocuSign User" item (as the installer does) unless there is one.
+        /// </summary>
+        private void AddDocuSignUser(string docuSignUserId, string firstName, string lastName, string email)
+        {
+            if (!CheckForUserCredentials())
+            {
+                SPListItem item = Web.Lists.TryGetList("DocuSign User").AddItem();
+                item["Title"] = Web.CurrentUser.Name;
+                item["SharePoint User ID"] = Web.CurrentUser.ID;
+                item["DocuSign User ID"] = docuSignUserId;
+                item["First Name"] = firstName;
+                item["Last Name"] = lastName;
+                item["Email"] = email;
+                item.Update();
+            }
+        }
+
+        private static string[] FirstAndLastName(string name)
+        {
+            string[] names = (name ?? string.Empty).Split(new[] { ' ' }, 2);
+            return new[] { names[0], names.Length > 1 ? names[1] : string.Empty };
         }
     }
 }

@@ -637,7 +637,7 @@ namespace BelmeMex.Layouts.BelmeMex
         {
             int indexOfProvision = Request.RawUrl.IndexOf("docusignsettings.aspx", StringComparison.InvariantCultureIgnoreCase);
             string preProvisionUrl = Request.RawUrl.Substring(0, indexOfProvision) + "DocuSignProvision.aspx";
-            var urb = new UriBuilder(Request.Url.Scheme, Request.Url.Host);
+            var urb = new UriBuilder(Request.Url.Scheme, Request.Url.Host, Request.Url.Port);
             urb.Path = preProvisionUrl;
             if (string.IsNullOrWhiteSpace(Request.Url.Query))
                 urb.Query = "provisioningFromSettingsPage=true";
@@ -656,7 +656,7 @@ namespace BelmeMex.Layouts.BelmeMex
         {
             int indexOfRedirectPage = Request.RawUrl.IndexOf("docusignsettings.aspx", StringComparison.InvariantCultureIgnoreCase);
             string redirectUrl = Request.RawUrl.Substring(0, indexOfRedirectPage) + redirectPage;
-            var urb = new UriBuilder(Request.Url.Scheme, Request.Url.Host);
+            var urb = new UriBuilder(Request.Url.Scheme, Request.Url.Host, Request.Url.Port);
             urb.Path = redirectUrl;
             urb.Query = string.IsNullOrWhiteSpace(Request.Url.Query) | stripParams ? string.Empty : Request.Url.Query.Substring(1);
             Response.Redirect(urb.ToString(), false);

@@ -309,7 +309,7 @@ namespace BelmeMex.Layouts.BelmeMex
 
             var completeRedirectionPageUrl = Request.RawUrl.Substring(0, pos) + redirectPage;
 
-            var builder = new UriBuilder(Request.Url.Scheme, Request.Url.Host);
+            var builder = new UriBuilder(Request.Url.Scheme, Request.Url.Host, Request.Url.Port);
             builder.Path = completeRedirectionPageUrl;
             builder.Query = stripParams || string.IsNullOrWhiteSpace(Request.Url.Query)
                                 ? string.Empty

@@ -27,7 +27,7 @@ internal static class SampleSite
         XElement site = farm.Root.Element("WebApplication").Element("Site");
         if (!site.Elements("User").Any(u => (string)u.Attribute("Login") == "owner"))
         {
-            site.Elements("User").Last().AddAfterSelf(new XElement("User", new XAttribute("Login", "owner"), new XAttribute("Permission", "full")));
+            site.Elements("User").Last().AddAfterSelf(new XElement("User", new XAttribute("Login", "owner"), new XAttribute("Email", "owner@example.test"), new XAttribute("Permission", "full")));
             farm.Save(farmFile);
         }
     }

@@ -120,6 +120,18 @@ namespace DocuSign.Integrations.Client
             }
         }
 
+        /// <summary>Turns on the account setting that sending on behalf of other members needs.</summary>
+        public bool EnableSendOnBehalfOf()
+        {
+            var member = Authenticate();
+            if (member == null)
+                return false;
+
+            lock (DocuSignService.Sync)
+                member.Account.sendOnBehalfOf = true;
+            return true;
+        }
+
         private Member Authenticate()
         {
             var member = DocuSignService.Authenticate(this);

@@ -124,6 +124,7 @@ namespace DocuSign.Integrations.Client
     internal class ServiceAccount
     {
         public string accountId, accountIdGuid, accountName, planId, distributorCode;
+        public bool sendOnBehalfOf = true;   // account setting: members may send on behalf of other members
     }
 
     internal class ServiceUser

@@ -31,6 +31,8 @@ namespace DocuSign.Integrations.Client
                     m.Account == member.Account && string.Equals(m.User.email, SendOnBehalfOf, StringComparison.OrdinalIgnoreCase));
                 if (sender == null)
                     return Fail(new Error { errorCode = "SEND_ON_BEHALF_OF_USER_NOT_FOUND", message = SendOnBehalfOf + " is not a member of the account." });
+                if (sender != member && !member.Account.sendOnBehalfOf)
+                    return Fail(new Error { errorCode = "USER_LACKS_PERMISSIONS", message = "This user lacks sufficient permissions to send envelopes on behalf of other users." });
                 if (documents == null || documents.Length == 0)
                     return Fail(new Error { errorCode = "ENVELOPE_IS_INCOMPLETE", message = "The envelope needs at least one document." });
                 signers = signers ?? new Signer[0];

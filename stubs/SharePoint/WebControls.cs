@@ -16,6 +16,18 @@ namespace Microsoft.SharePoint.WebControls
         public new SPSite Site => SPContext.Current?.Site;
 
         public SPWeb Web => SPContext.Current?.Web;
+
+        /// <summary>
+        /// Renders nothing once SharePoint has sent the response (an error page or a long operation's redirect): Mono at
+        /// times does not rethrow Response.End's ThreadAbortException at the end of a page's catch block.
+        /// </summary>
+        protected override void Render(HtmlTextWriter writer)
+        {
+            if (!Context.Items.Contains(Microsoft.SharePoint.Utilities.SPUtility.ResponseSent))
+            {
+                base.Render(writer);
+            }
+        }
     }
 
     /// <summary>SharePoint's form check box: renders as a checkbox input.</summary>
@@ -26,7 +38,10 @@ namespace Microsoft.SharePoint.WebControls
 
 namespace Microsoft.SharePoint
 {
-    /// <summary>The "working on it" page of long operations: Begin shows nothing here; End redirects.</summary>
+    /// <summary>
+    /// The "working on it" page of long operations: Begin shows nothing here; End redirects. SharePoint has sent the page
+    /// to the client by then, so an error page that a catch block shows afterwards does not replace the redirect.
+    /// </summary>
     public class SPLongOperation : IDisposable
     {
         public SPLongOperation(Page parentPage)
@@ -48,6 +63,7 @@ namespace Microsoft.SharePoint
 
         public void End(string strProgressPage, Utilities.SPRedirectFlags rgfRedirect, HttpContext context, string queryString)
         {
+            context.Items[Utilities.SPUtility.ResponseSent] = true;
             context.Response.Redirect(string.IsNullOrEmpty(queryString) ? strProgressPage : strProgressPage + "?" + queryString);
         }
 
@@ -67,14 +83,23 @@ namespace Microsoft.SharePoint.Utilities
 
     public static class SPUtility
     {
-        /// <summary>Writes the message, HTML-encoded, as the whole response and ends it.</summary>
+        internal const string ResponseSent = "SPUtility.ResponseSent";
+
+        /// <summary>
+        /// Writes the message, HTML-encoded, as the whole response and ends it. Once a response is sent (an error page or
+        /// a long operation's redirect), a later call in the same request (a catch block's) only ends it again.
+        /// </summary>
         public static void TransferToErrorPage(string message)
         {
-            HttpResponse response = HttpContext.Current.Response;
-            response.Clear();
-            response.ContentType = "text/html";
-            response.Write(HttpUtility.HtmlEncode(message));
-            response.End();
+            HttpContext context = HttpContext.Current;
+            if (!context.Items.Contains(ResponseSent))
+            {
+                context.Items[ResponseSent] = true;
+                context.Response.Clear();
+                context.Response.ContentType = "text/html";
+                context.Response.Write(HttpUtility.HtmlEncode(message));
+            }
+            context.Response.End();
         }
     }
 }

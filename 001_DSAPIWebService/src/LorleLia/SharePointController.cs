@@ -302,7 +302,8 @@ namespace BelmeMex.Layouts.BelmeMex
         /// <summary>
         /// Makes the current SharePoint user a member of the site's DocuSign account and records the "DocuSign User" item.
         /// With a password, the user's own DocuSign login is used when it is already in the site's account; a wrong password
-        /// for a member fails with the service's message. Without one, a new member gets a generated password.
+        /// for a member fails with the service's message. Without one, the user whose email is the site's login is recorded
+        /// as that login, and a new member gets a generated password.
         /// </summary>
         public bool CreateUserAutomatically(ref NewUser user, out string message, string password)
         {
@@ -324,6 +325,10 @@ namespace BelmeMex.Layouts.BelmeMex
             if (login != null && login.LoginAccounts.LoginAccounts.Any(a => string.Equals(a.AccountIdGuid, Config.AccountId, StringComparison.OrdinalIgnoreCase)))
             {
                 user.userId = login.UserId;
+            }
+            else if (password == null && string.Equals(user.email, Config.Email, StringComparison.OrdinalIgnoreCase))
+            {
+                user.userId = Config.SystemSendUserId;
             }
             else
             {
@@ -370,8 +375,16 @@ namespace BelmeMex.Layouts.BelmeMex
         /// </summary>
         public bool CheckForUserCredentials()
         {
+            return DocuSignUserItem() != null;
+        }
+
+        /// <summary>
+        /// The current user's "DocuSign User" item; null when there is none.
+        /// </summary>
+        private SPListItem DocuSignUserItem()
+        {
             SPList list = Web.Lists.TryGetList("DocuSign User");
-            return list != null && list.Items.Cast<SPListItem>().Any(item => item["SharePoint User ID"] as int? == Web.CurrentUser.ID);
+            return list?.Items.Cast<SPListItem>().FirstOrDefault(item => item["SharePoint User ID"] as int? == Web.CurrentUser.ID);
         }
 
         /// <summary>

@@ -343,7 +343,7 @@ namespace BelmeMex.Layouts.BelmeMex {
             var offset = Request.RawUrl.IndexOf("docusignsend.aspx", StringComparison.InvariantCultureIgnoreCase);
             var rawPage = Request.RawUrl.Substring(0, offset) + LoginPage;
 
-            var ub = new UriBuilder(Request.Url.Scheme, Request.Url.Host);
+            var ub = new UriBuilder(Request.Url.Scheme, Request.Url.Host, Request.Url.Port);
             ub.Path = rawPage;
             ub.Query = Request.Url.Query.Substring(1);
 
@@ -493,10 +493,10 @@ namespace BelmeMex.Layouts.BelmeMex {
 
                         var oFinishQueryParm = "onFinishURL=" + Uri.EscapeDataString(onFinishURL);
 
-                        var rawPage = SettingsPage;
+                        var rawPage = VirtualPathUtility.Combine(Request.Path, SettingsPage);
 
 
-                        var ub = new UriBuilder(Request.Url.Scheme, Request.Url.Host);
+                        var ub = new UriBuilder(Request.Url.Scheme, Request.Url.Host, Request.Url.Port);
                         ub.Path = rawPage;
                         ub.Query = oFinishQueryParm;
 

@@ -60,7 +60,7 @@ namespace Microsoft.SharePoint.Administration
 
         internal bool IsAdministrator(string login)
         {
-            return login == SPUser.System.LoginName || administrators.Contains(login, StringComparer.OrdinalIgnoreCase);
+            return administrators.Contains(login, StringComparer.OrdinalIgnoreCase);
         }
 
         /// <summary>The site collection whose path is the longest prefix of the given server-relative path.</summary>

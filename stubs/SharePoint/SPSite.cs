@@ -1,5 +1,5 @@
 // Stand-in for Microsoft SharePoint Server (Microsoft.SharePoint.dll), namespace Microsoft.SharePoint: site
-// collections, webs, users and their permissions, features, the request context (SPContext) and elevation.
+// collections, webs, users and their permissions, features and the request context (SPContext).
 // SPSite/SPWeb objects are views opened as one user over the farm's in-memory data.
 using System;
 using System.Collections;
@@ -28,8 +28,6 @@ namespace Microsoft.SharePoint
 
     public class SPUser
     {
-        internal static readonly SPUser System = new SPUser(1073741823, @"SHAREPOINT\system", "System Account", string.Empty, true, SPBasePermissions.FullMask);
-
         internal SPUser(int id, string loginName, string name, string email, bool isSiteAdmin, SPBasePermissions permissions)
         {
             ID = id;
@@ -55,30 +53,10 @@ namespace Microsoft.SharePoint
 
     public static class SPSecurity
     {
-        [ThreadStatic]
-        private static bool elevated;
-
-        public delegate void CodeToRunElevated();
-
-        /// <summary>Runs the code as the system account: SPSite objects opened inside it are full control.</summary>
-        public static void RunWithElevatedPrivileges(CodeToRunElevated secureCode)
-        {
-            bool was = elevated;
-            elevated = true;
-            try
-            {
-                secureCode();
-            }
-            finally
-            {
-                elevated = was;
-            }
-        }
-
-        /// <summary>The system account when elevated, else the request's user (null when the request names none), else the farm's process user.</summary>
+        /// <summary>The request's user (null when the request names none), else the farm's process user.</summary>
         internal static string CurrentLogin()
         {
-            return elevated ? SPUser.System.LoginName : HttpContext.Current != null ? RequestLogin(HttpContext.Current.Request) : SPFarm.Local?.ProcessUser;
+            return HttpContext.Current != null ? RequestLogin(HttpContext.Current.Request) : SPFarm.Local?.ProcessUser;
         }
 
         /// <summary>User name of the request's Basic authentication header; the password is not checked.</summary>
@@ -96,10 +74,6 @@ namespace Microsoft.SharePoint
         /// <summary>The site's user of that login; the site's first user when no login; a user without permissions when the site does not know the login.</summary>
         internal static SPUser ResolveUser(SiteData site, string login)
         {
-            if (login == SPUser.System.LoginName)
-            {
-                return SPUser.System;
-            }
             SPUser user = login == null ? site.Users.FirstOrDefault() : site.Users.FirstOrDefault(u => string.Equals(u.LoginName, login, StringComparison.OrdinalIgnoreCase));
             return user ?? new SPUser(-1, login, login, null, false, SPBasePermissions.EmptyMask);
         }

@@ -164,8 +164,7 @@ namespace BelmeMex.Layouts.BelmeMex
                 Fail("AttachAccount", "Unable to attach the DocuSign account.", RestError ?? "The login does not belong to the DocuSign account " + accountId + ".");
                 return;
             }
-            Config.SystemSendPassword = account.ApiPassword;
-            StaticUtils.StoreInSharePointSecureStorage(Site, account.ApiPassword);
+            StoreApiPassword(account.ApiPassword);
             SaveLoginToSharePoint(new DocuSignAccountInfo(account.LoginAccounts, index), true);
             HideProgressDialog(QueryString["onFinishURL"]);
         }

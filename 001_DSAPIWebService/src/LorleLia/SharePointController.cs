@@ -133,16 +133,25 @@ namespace BelmeMex.Layouts.BelmeMex
         /// </summary>
         public bool AccountCredentialsExist()
         {
-            return !string.IsNullOrEmpty(ReadApiPassword()) && !string.IsNullOrEmpty(Config.AccountId);
+            return !string.IsNullOrEmpty(Config.SystemSendPassword) && !string.IsNullOrEmpty(Config.AccountId);
         }
 
         /// <summary>
-        /// The site's DocuSign account, logged in with the configured login and the API password from the Secure Store;
+        /// Makes the login's API password the site's: in Config and in the Secure Store.
+        /// </summary>
+        private void StoreApiPassword(string apiPassword)
+        {
+            Config.SystemSendPassword = apiPassword;
+            StaticUtils.StoreInSharePointSecureStorage(Site, apiPassword);
+        }
+
+        /// <summary>
+        /// The site's DocuSign account, logged in with the configured login and its API password (Config, from the Secure Store);
         /// null with RestError set when that fails.
         /// </summary>
         private Account LoginSiteAccount()
         {
-            Account account = new Account { Email = Config.Email, ApiPassword = ReadApiPassword(), AccountId = Config.AccountId };
+            Account account = new Account { Email = Config.Email, ApiPassword = Config.SystemSendPassword, AccountId = Config.AccountId };
             if (account.Login())
             {
                 return account;
@@ -252,8 +261,7 @@ namespace BelmeMex.Layouts.BelmeMex
             }
             if (storeSecurely)
             {
-                Config.SystemSendPassword = account.ApiPassword;
-                StaticUtils.StoreInSharePointSecureStorage(Site, account.ApiPassword);
+                StoreApiPassword(account.ApiPassword);
             }
             return account;
         }
@@ -293,8 +301,7 @@ namespace BelmeMex.Layouts.BelmeMex
                 RestError = account.RestError.message;
                 return false;
             }
-            Config.SystemSendPassword = account.ApiPassword;
-            StaticUtils.StoreInSharePointSecureStorage(Site, account.ApiPassword);
+            StoreApiPassword(account.ApiPassword);
             SaveLoginToSharePoint(new DocuSignAccountInfo(account), true);
             return true;
         }

@@ -177,7 +177,7 @@ namespace Microsoft.SharePoint
 
         public Guid ID => Data.Id;
 
-        public string Url => SPSecurity.Authority(Data.Authority) + (Data.Path == "/" ? string.Empty : Data.Path);
+        public string Url => Data.UrlOf(Data.Path);
 
         public string ServerRelativeUrl => Data.Path;
 
@@ -224,7 +224,7 @@ namespace Microsoft.SharePoint
 
         public string Title => data.Title;
 
-        public string Url => SPSecurity.Authority(Site.Data.Authority) + (data.Path == "/" ? string.Empty : data.Path);
+        public string Url => Site.Data.UrlOf(data.Path);
 
         public string ServerRelativeUrl => data.Path;
 
@@ -409,6 +409,9 @@ namespace Microsoft.SharePoint
         {
             return elements.Where(e => e.Name.LocalName == localName);
         }
+
+        /// <summary>The absolute URL of a path of this site: the request's scheme://host:port, else the farm file's.</summary>
+        internal string UrlOf(string path) => SPSecurity.Authority(Authority) + (path == "/" ? string.Empty : path);
 
         internal static string Normalize(string path) => "/" + path.Trim('/');
 

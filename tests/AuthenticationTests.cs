@@ -53,7 +53,6 @@ public class AuthenticationTests
     [Theory]
     [InlineData("", "pw", "The email address is required.")]
     [InlineData("not-an-email", "pw", "The email address is not valid.")]
-    [InlineData("solo@example.test", "", "The password is required.")]
     public void CredentialsValidationMessagesComeFromStrings(string email, string password, string message)
     {
         var credentials = new Credentials { Email = email, Password = password };

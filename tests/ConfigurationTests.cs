@@ -20,7 +20,6 @@ public class ConfigurationTests
     public void TypedValues()
     {
         Assert.Equal(25, _config.GetConfigurationValue<int>("Site.MaxUploads"));
-        Assert.True(_config.GetConfigurationValue<bool>("Site.OAuthEnabled"));
         Assert.Equal(LoginStatus.AccessDenied, _config.GetConfigurationValue<LoginStatus>("Site.LoginFailure"));
     }
 

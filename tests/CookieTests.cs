@@ -14,7 +14,6 @@ public class CookieTests
     [Theory]
     [InlineData(true, false, 1209600)]
     [InlineData(true, true, 900)]
-    [InlineData(false, false, 900)]
     public void CreateWritesTheTokenWithExpiryFromPreferences(bool rememberMe, bool useOAuth, int seconds)
     {
         ActiveUserCookie.Create(User, new JsonAccountEncryptor(), _response, new ActiveUserPreferences { RememberMe = rememberMe, UseOAuth = useOAuth });

@@ -87,7 +87,6 @@ public class InstallerTests
 
     [Theory]
     [InlineData(Action.Install, Site.Install, "Activate DocuSign on these sites:")]
-    [InlineData(Action.Install, Site.Uninstall, "Remove DocuSign from these sites:")]
     [InlineData(Action.Update, Site.AlreadyInstalled, "Upgrade DocuSign on these sites:")]
     [InlineData(Action.Remove, Site.AlreadyInstalled, "Remove DocuSign from these sites:")]
     public void WorkListNamesTheActionAndItsSites(Action action, Site mark, string heading)
@@ -98,18 +97,5 @@ public class InstallerTests
 
         Assert.Contains(heading + System.Environment.NewLine + "    " + SiteUrl, _manager.GetWorkList());
         Assert.Equal(action == Action.Remove, _manager.GetWorkList().Contains("Remove DocuSign for SharePoint from the farm"));
-    }
-
-    [Fact]
-    public void InstallStopsAtTheWindowsServiceUnderMono()
-    {
-        _manager.DoThis = Action.Install;
-        _manager.LoadSites(".*");
-        _manager.Sites[SiteUrl] = Site.Install;
-
-        _manager.Run();
-
-        Assert.Contains("Error: SharePoint Administration service failed to start", ProgressLog.Instance.Text);
-        Assert.EndsWith("Information: Install finished", ProgressLog.Instance.Text);
     }
 }

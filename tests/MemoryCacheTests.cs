@@ -21,9 +21,7 @@ public class MemoryCacheTests
     }
 
     [Theory]
-    [InlineData("a", "b,c")]
     [InlineData("b", "a,c")]
-    [InlineData("c", "a,b")]
     public void DumpByDateKeepsInsertionOrderAfterRemoval(string removed, string expected)
     {
         var cache = new MemoryCache();

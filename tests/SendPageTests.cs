@@ -32,6 +32,24 @@ public class SendPageTests
     }
 
     [Fact]
+    public void ALowEnvelopeAllowanceIsWarnedOfBeforeTheEnvelopeIsMade()
+    {
+        using (var host = new Host())
+        {
+            host.Send("admin", Send + "AttachAccount&email=admin@example.test&password=Admin%232026");   // Example Legal: 20 envelopes
+            string warned = Location(host.Send("member", Send + "SignWithDocuSign&" + Item));
+            Assert.EndsWith("/DocuSignSend.aspx?" + Item.Replace("%2F", "%2f") + "&userRequest=SignWithDocuSign&envelopeSettings="
+                + "envelopesSent%3d0%3benvelopesAllowed%3d20%3benvelopesRemaining%3d20%3bendBillingPeriod%3d2026-12-31", warned);
+            Assert.Equal("", host.Farm(Statuses));
+            Assert.Contains("/docusign/signing/", Location(host.Send("member", warned)));
+
+            warned = Location(host.Send("member", Send + "SendWithDocuSign&" + Item));
+            Assert.Contains("envelopeSettings=envelopesSent%3d1%3benvelopesAllowed%3d20%3benvelopesRemaining%3d19%3b", warned);
+            Assert.Contains("/docusign/sender/", Location(host.Send("member", warned)));
+        }
+    }
+
+    [Fact]
     public void SignSendsTheEnvelopeToTheUserAndOpensTheSigningView()
     {
         using (var host = SoloSite())

@@ -60,6 +60,17 @@ public class SettingsPageTests
     }
 
     [Fact]
+    public void ASaveAfterALoginKeepsTheSitesAccount()
+    {
+        using (var host = new Host())
+        {
+            host.Postback("admin", Login, host.Get("admin", Login), "dsLogin=solo@example.test", "dsPassword=Solo#2026", "saveButton=Log in");
+            host.Postback("admin", Settings, host.Get("admin", Settings), "dsIncludeCoC=on", "cocSaveButton=Save");
+            Assert.Equal("8b3e4c50-ad6f-4071-9c23-3d4e5f607182|solo@example.test|True", host.Farm(Account + ",Certificate of Completion"));
+        }
+    }
+
+    [Fact]
     public void LoginPageSavesTheAdminsAccountAndMakesMembers()
     {
         using (var host = new Host())

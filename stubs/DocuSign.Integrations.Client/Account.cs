@@ -54,7 +54,9 @@ namespace DocuSign.Integrations.Client
                     ["currentPlanId"] = account.planId,
                     ["distributorCode"] = account.distributorCode,
                     ["members"] = DocuSignService.Members.Count(m => m.Account == account),
-                    ["envelopesSent"] = DocuSignService.Envelopes.Values.Count(e => e.Account == account && e.Status == "sent")
+                    ["billingPeriodEnvelopesSent"] = DocuSignService.Envelopes.Values.Count(e => e.Account == account && e.Status == "sent"),
+                    ["billingPeriodEnvelopesAllowed"] = account.billingPeriodEnvelopesAllowed,
+                    ["billingPeriodEndDate"] = account.billingPeriodEndDate
                 };
             }
         }
@@ -66,7 +68,7 @@ namespace DocuSign.Integrations.Client
             {
                 if (DocuSignService.FindUser(Email) != null)
                 {
-                    RestError = new Error { errorCode = "USER_ALREADY_EXISTS", message = "A DocuSign user with the email " + Email + " already exists." };
+                    RestError = new Error { message = "A DocuSign user with the email " + Email + " already exists." };
                     return false;
                 }
 
@@ -98,7 +100,7 @@ namespace DocuSign.Integrations.Client
                 var user = DocuSignService.FindUser(newUser.email);
                 if (user != null && DocuSignService.Members.Any(m => m.User == user && m.Account == member.Account))
                 {
-                    RestError = new Error { errorCode = "USER_ALREADY_EXISTS_IN_ACCOUNT", message = "Member Email and User Name already exists for the account." };
+                    RestError = new Error { message = "Member Email and User Name already exists for the account." };
                     return false;
                 }
 
@@ -143,7 +145,6 @@ namespace DocuSign.Integrations.Client
     /// <summary>An error as the DocuSign service reports it.</summary>
     public class Error
     {
-        public string errorCode { get; set; }
         public string message { get; set; }
     }
 

@@ -76,7 +76,7 @@ namespace DocuSign.Integrations.Client
 
         internal static Error LoginFailed()
         {
-            return new Error { errorCode = "USER_AUTHENTICATION_FAILED", message = "One or both of Username and Password are invalid." };
+            return new Error { message = "One or both of Username and Password are invalid." };
         }
 
         // Fills a logged-in account: the member's user and account, and every account of that user.
@@ -123,7 +123,8 @@ namespace DocuSign.Integrations.Client
 
     internal class ServiceAccount
     {
-        public string accountId, accountIdGuid, accountName, planId, distributorCode;
+        public string accountId, accountIdGuid, accountName, planId, distributorCode, billingPeriodEndDate;
+        public int? billingPeriodEnvelopesAllowed;   // envelopes the account may send in its billing period; none: unlimited
         public bool sendOnBehalfOf = true;   // account setting: members may send on behalf of other members
     }
 

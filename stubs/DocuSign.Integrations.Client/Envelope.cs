@@ -30,14 +30,14 @@ namespace DocuSign.Integrations.Client
                 var sender = string.IsNullOrEmpty(SendOnBehalfOf) ? member : DocuSignService.Members.FirstOrDefault(m =>
                     m.Account == member.Account && string.Equals(m.User.email, SendOnBehalfOf, StringComparison.OrdinalIgnoreCase));
                 if (sender == null)
-                    return Fail(new Error { errorCode = "SEND_ON_BEHALF_OF_USER_NOT_FOUND", message = SendOnBehalfOf + " is not a member of the account." });
+                    return Fail(new Error { message = SendOnBehalfOf + " is not a member of the account." });
                 if (sender != member && !member.Account.sendOnBehalfOf)
-                    return Fail(new Error { errorCode = "USER_LACKS_PERMISSIONS", message = "This user lacks sufficient permissions to send envelopes on behalf of other users." });
+                    return Fail(new Error { message = "This user lacks sufficient permissions to send envelopes on behalf of other users." });
                 if (documents == null || documents.Length == 0)
-                    return Fail(new Error { errorCode = "ENVELOPE_IS_INCOMPLETE", message = "The envelope needs at least one document." });
+                    return Fail(new Error { message = "The envelope needs at least one document." });
                 signers = signers ?? new Signer[0];
                 if (send && signers.Length == 0)
-                    return Fail(new Error { errorCode = "ENVELOPE_IS_INCOMPLETE", message = "The envelope needs at least one recipient to be sent." });
+                    return Fail(new Error { message = "The envelope needs at least one recipient to be sent." });
 
                 var first = signers.Select(s => Math.Max(s.routingOrder, 1)).DefaultIfEmpty(1).Min();
                 var envelope = new ServiceEnvelope
@@ -49,12 +49,11 @@ namespace DocuSign.Integrations.Client
                     Account = member.Account,
                     Sender = sender.User,
                     Documents = documents.ToArray(),
-                    Signers = signers.Select((s, i) => new Signer
+                    Signers = signers.Select(s => new Signer
                     {
                         name = s.name,
                         email = s.email,
                         routingOrder = Math.Max(s.routingOrder, 1),
-                        recipientId = s.recipientId ?? (i + 1).ToString(),
                         status = send && Math.Max(s.routingOrder, 1) == first ? "sent" : "created"
                     }).ToArray()
                 };
@@ -73,7 +72,7 @@ namespace DocuSign.Integrations.Client
             return Status;
         }
 
-        /// <summary>Every recipient as JSON objects {name, email, status, routingOrder, recipientId}.</summary>
+        /// <summary>Every recipient as JSON objects {name, email, status, routingOrder}.</summary>
         public JArray GetRecipients()
         {
             var envelope = Find();
@@ -107,7 +106,7 @@ namespace DocuSign.Integrations.Client
 
             if (!envelope.Signers.Any(s => s.status == "sent" && string.Equals(s.email, signer.email, StringComparison.OrdinalIgnoreCase)))
             {
-                Fail(new Error { errorCode = "RECIPIENT_NOT_IN_SEQUENCE", message = signer.email + " is not a current recipient of the envelope." });
+                Fail(new Error { message = signer.email + " is not a current recipient of the envelope." });
                 return null;
             }
 
@@ -130,7 +129,7 @@ namespace DocuSign.Integrations.Client
                 ServiceEnvelope envelope;
                 if (EnvelopeId == null || !DocuSignService.Envelopes.TryGetValue(EnvelopeId, out envelope) || envelope.Account != member.Account)
                 {
-                    Fail(new Error { errorCode = "ENVELOPE_DOES_NOT_EXIST", message = "The envelope " + EnvelopeId + " does not exist in the account." });
+                    Fail(new Error { message = "The envelope " + EnvelopeId + " does not exist in the account." });
                     return null;
                 }
 
@@ -158,6 +157,5 @@ namespace DocuSign.Integrations.Client
         public string email { get; set; }
         public string status { get; set; }
         public int routingOrder { get; set; }
-        public string recipientId { get; set; }
     }
 }

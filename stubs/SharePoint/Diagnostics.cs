@@ -26,7 +26,7 @@ namespace Microsoft.SharePoint.Administration
             TraceSeverity = traceDefault;
         }
 
-        public string Name { get; }
+        internal string Name { get; }
 
         public TraceSeverity TraceSeverity { get; }
 
@@ -58,7 +58,7 @@ namespace Microsoft.SharePoint.Administration
             }));
         }
 
-        public string Name { get; }
+        internal string Name { get; }
 
         public SPDiagnosticsCategoryCollection Categories { get; }
     }

@@ -6,10 +6,10 @@
 //   <Farm Administrators="admin" ProcessUser="admin">
 //     <Solution Id="guid" Deployed="TRUE" />
 //     <WebApplication>
-//       <Site Url="http://127.0.0.1/" Id="guid?">
+//       <Site Url="http://127.0.0.1/">
 //         <User Login="admin" Name="..." Email="..." SiteAdmin="TRUE" Permission="full|contribute|read" />
 //         <Feature Id="guid" />
-//         <Web Title="Home" Id="guid?">                        (the root web; nested <Web Url="sub"> are subwebs)
+//         <Web>                                               (the root web; nested <Web Url="sub"> are subwebs)
 //           <List Title="Documents" Type="DocumentLibrary" Url="Documents" Id="guid?">
 //             <Fields><Field Name="Kind" DisplayName="Kind" Type="Text" /></Fields>
 //             <Row><Field Name="Kind">value</Field></Row>       (a list item)

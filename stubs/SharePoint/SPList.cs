@@ -65,7 +65,7 @@ namespace Microsoft.SharePoint
         /// <summary>The list's URL relative to its web, e.g. "Documents" or "Lists/DocuSignStatuses".</summary>
         internal string Url { get; }
 
-        public Guid ID { get; }
+        internal Guid ID { get; }
 
         public string Title { get; }
 
@@ -192,7 +192,7 @@ namespace Microsoft.SharePoint
                 string name = (string)file.Attribute("Name");
                 SPListItem item = AddItem();
                 item.Update();
-                item.Row.File = new SPFile(name, RootFolder.ServerRelativeUrl + "/" + name, Encoding.UTF8.GetBytes(file.Value));
+                item.Row.File = new SPFile(name, Encoding.UTF8.GetBytes(file.Value));
             }
         }
     }
@@ -218,9 +218,6 @@ namespace Microsoft.SharePoint
         }
 
         internal Row Row { get; private set; }
-
-        /// <summary>0 until the new item is updated.</summary>
-        public int ID => Row?.Id ?? 0;
 
         /// <summary>The item's file in a document library; null for a list item.</summary>
         public SPFile File => Row?.File;
@@ -255,16 +252,13 @@ namespace Microsoft.SharePoint
     {
         private readonly byte[] content;
 
-        internal SPFile(string name, string serverRelativeUrl, byte[] content)
+        internal SPFile(string name, byte[] content)
         {
             Name = name;
-            ServerRelativeUrl = serverRelativeUrl;
             this.content = content;
         }
 
         public string Name { get; }
-
-        public string ServerRelativeUrl { get; }
 
         public byte[] OpenBinary() => (byte[])content.Clone();
     }

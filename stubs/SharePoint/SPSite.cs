@@ -17,17 +17,14 @@ namespace Microsoft.SharePoint
     [Flags]
     public enum SPBasePermissions : ulong
     {
-        EmptyMask = 0x0,
-        ViewListItems = 0x1,
-        AddListItems = 0x2,
-        EditListItems = 0x4,
-        DeleteListItems = 0x8,
-        ManageWeb = 0x40000000,
-        FullMask = 0x7FFFFFFFFFFFFFFF
+        AddListItems = 0x2
     }
 
     public class SPUser
     {
+        // SharePoint's other permission bits, which only the stand-in itself checks
+        internal const SPBasePermissions ViewListItems = (SPBasePermissions)0x1, ManageWeb = (SPBasePermissions)0x40000000, FullMask = (SPBasePermissions)0x7FFFFFFFFFFFFFFF;
+
         internal SPUser(int id, string loginName, string name, string email, bool isSiteAdmin, SPBasePermissions permissions)
         {
             ID = id;
@@ -35,18 +32,18 @@ namespace Microsoft.SharePoint
             Name = name;
             Email = email;
             IsSiteAdmin = isSiteAdmin;
-            Permissions = isSiteAdmin ? SPBasePermissions.FullMask : permissions;
+            Permissions = isSiteAdmin ? FullMask : permissions;
         }
 
         public int ID { get; }
 
-        public string LoginName { get; }
+        internal string LoginName { get; }
 
         public string Name { get; }
 
         public string Email { get; }
 
-        public bool IsSiteAdmin { get; }
+        internal bool IsSiteAdmin { get; }
 
         internal SPBasePermissions Permissions { get; }
     }
@@ -75,7 +72,7 @@ namespace Microsoft.SharePoint
         internal static SPUser ResolveUser(SiteData site, string login)
         {
             SPUser user = login == null ? site.Users.FirstOrDefault() : site.Users.FirstOrDefault(u => string.Equals(u.LoginName, login, StringComparison.OrdinalIgnoreCase));
-            return user ?? new SPUser(-1, login, login, null, false, SPBasePermissions.EmptyMask);
+            return user ?? new SPUser(-1, login, login, null, false, 0);
         }
 
         /// <summary>scheme://host:port of the current request, else the farm file's.</summary>
@@ -175,8 +172,6 @@ namespace Microsoft.SharePoint
 
         internal SPUser User { get; }
 
-        public Guid ID => Data.Id;
-
         public string Url => Data.UrlOf(Data.Path);
 
         public string ServerRelativeUrl => Data.Path;
@@ -220,10 +215,6 @@ namespace Microsoft.SharePoint
 
         public SPSite Site { get; }
 
-        public Guid ID => data.Id;
-
-        public string Title => data.Title;
-
         public string Url => Site.Data.UrlOf(data.Path);
 
         public string ServerRelativeUrl => data.Path;
@@ -252,7 +243,7 @@ namespace Microsoft.SharePoint
 
         public bool UserIsSiteAdmin => CurrentUser.IsSiteAdmin;
 
-        public bool UserIsWebAdmin => DoesUserHavePermissions(SPBasePermissions.ManageWeb);
+        public bool UserIsWebAdmin => DoesUserHavePermissions(SPUser.ManageWeb);
 
         public bool AllowUnsafeUpdates { get; set; }
 
@@ -265,7 +256,7 @@ namespace Microsoft.SharePoint
 
         public SPWebCollection GetSubwebsForCurrentUser()
         {
-            return new SPWebCollection(data.Webs.Where(w => DoesUserHavePermissions(SPBasePermissions.ViewListItems)).Select(w => new SPWeb(Site, w)).ToList());
+            return new SPWebCollection(data.Webs.Where(w => DoesUserHavePermissions(SPUser.ViewListItems)).Select(w => new SPWeb(Site, w)).ToList());
         }
 
         public void Dispose()
@@ -353,7 +344,6 @@ namespace Microsoft.SharePoint
     /// <summary>A site collection's data, shared by every SPSite opened on it.</summary>
     internal class SiteData
     {
-        internal Guid Id;
         internal string Authority;
         internal string Path;
         internal List<SPUser> Users;
@@ -365,7 +355,6 @@ namespace Microsoft.SharePoint
             var url = new Uri((string)site.Attribute("Url"));
             var data = new SiteData
             {
-                Id = (Guid?)site.Attribute("Id") ?? Guid.NewGuid(),
                 Authority = url.GetLeftPart(UriPartial.Authority),
                 Path = Normalize(Uri.UnescapeDataString(url.AbsolutePath))
             };
@@ -389,13 +378,13 @@ namespace Microsoft.SharePoint
             switch (level)
             {
                 case "full":
-                    return SPBasePermissions.FullMask;
+                    return SPUser.FullMask;
                 case "contribute":
-                    return SPBasePermissions.ViewListItems | SPBasePermissions.AddListItems | SPBasePermissions.EditListItems | SPBasePermissions.DeleteListItems;
+                    return SPUser.ViewListItems | SPBasePermissions.AddListItems;
                 case "read":
-                    return SPBasePermissions.ViewListItems;
+                    return SPUser.ViewListItems;
                 default:
-                    return SPBasePermissions.EmptyMask;
+                    return 0;
             }
         }
 
@@ -427,8 +416,6 @@ namespace Microsoft.SharePoint
     /// <summary>A web's data, shared by every SPWeb opened on it.</summary>
     internal class WebData
     {
-        internal Guid Id;
-        internal string Title;
         internal string Path;
         internal List<SPList> Lists;
         internal List<WebData> Webs;
@@ -437,8 +424,6 @@ namespace Microsoft.SharePoint
         {
             return new WebData
             {
-                Id = (Guid?)web.Attribute("Id") ?? Guid.NewGuid(),
-                Title = (string)web.Attribute("Title") ?? string.Empty,
                 Path = path,
                 Lists = web.Elements("List").Select(l => SPList.Parse(l, path)).ToList(),
                 Webs = web.Elements("Web").Select(w => Parse(w, SiteData.Combine(path, (string)w.Attribute("Url")))).ToList()

@@ -52,7 +52,7 @@ namespace Microsoft.BusinessData.Infrastructure.SecureStore
             ApplicationId = applicationId;
         }
 
-        public string ApplicationId { get; }
+        internal string ApplicationId { get; }
     }
 
     public class TargetApplicationField

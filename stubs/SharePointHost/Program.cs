@@ -203,7 +203,7 @@ namespace SharePointHost
             return worker.Response;
         }
 
-        public AppDomain Domain => AppDomain.CurrentDomain;
+        internal AppDomain Domain => AppDomain.CurrentDomain;
     }
 
     /// <summary>One request as ASP.NET sees it: verb, URL, headers and body in; status, headers and body out.</summary>

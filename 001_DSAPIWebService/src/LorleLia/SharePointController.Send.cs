@@ -56,6 +56,10 @@ namespace BelmeMex.Layouts.BelmeMex
                 Fail("CreateEnvelope", "Unable to create the DocuSign envelope.", RestError);
                 return;
             }
+            if (PerformEnvelopeCheck && Config.PerformEnvelopeCheck && WarnOfLowEnvelopeCount(login, action))
+            {
+                return;
+            }
             SPList library = Web.Lists[new Guid(queryString["ListId"])];
             SPFile file = library.GetItemById(int.Parse(queryString["ItemId"])).File;
             SPListItem user = DocuSignUserItem();
@@ -119,7 +123,7 @@ namespace BelmeMex.Layouts.BelmeMex
         }
 
         /// <summary>
-        /// The recipients who sign first, each with name, email, status, routingOrder and recipientId.
+        /// The recipients who sign first, each with name, email, status and routingOrder.
         /// </summary>
         public JArray GetEnvelopeFirstRecipients(string envelopeId)
         {
@@ -210,6 +214,26 @@ namespace BelmeMex.Layouts.BelmeMex
                 return;
             }
             HideProgressDialog(NextUrl());
+        }
+
+        /// <summary>
+        /// When what remains of the account's envelope allowance for its billing period is at most
+        /// Config.EnvelopeWarningThreshold, ends the progress dialog with this same request plus envelopeSettings
+        /// ("name=value;..."), whose progress page warns of it before the envelope is made; false otherwise (no allowance: unlimited).
+        /// </summary>
+        private bool WarnOfLowEnvelopeCount(Account login, string action)
+        {
+            JObject info = login.GetAccountInfo();
+            int? allowed = (int?)info?["billingPeriodEnvelopesAllowed"];
+            int sent = (int?)info?["billingPeriodEnvelopesSent"] ?? 0;
+            if (allowed == null || allowed - sent > Config.EnvelopeWarningThreshold)
+            {
+                return false;
+            }
+            string settings = string.Format("envelopesSent={0};envelopesAllowed={1};envelopesRemaining={2};endBillingPeriod={3}",
+                sent, allowed, allowed - sent, info["billingPeriodEndDate"]);
+            HideProgressDialog(GetURLForNewAction(action) + "&envelopeSettings=" + HttpUtility.UrlEncode(settings));
+            return true;
         }
 
         private string NextUrl()

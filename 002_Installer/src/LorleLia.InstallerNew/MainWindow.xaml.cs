@@ -215,7 +215,7 @@ namespace DocuSign.Integration.LorleLia.Installer
             ControlNavigation.ProgressState previous = state;
             state = ((dynamic)progressPages[(int)state]).Navigation.Back;
             
-            if (state == ControlNavigation.ProgressState.confirm)
+            if (previous == ControlNavigation.ProgressState.confirm)
             {
                 finishButton.IsEnabled = false;
             }

@@ -144,7 +144,7 @@ namespace SharePointHost
     }
 
     [Serializable]
-    public sealed class HostRequest
+    internal sealed class HostRequest
     {
         public string Verb;
         public string Path;
@@ -182,7 +182,7 @@ namespace SharePointHost
     }
 
     [Serializable]
-    public sealed class HostResponse
+    internal sealed class HostResponse
     {
         public int Status = 200;
         public string StatusDescription = "OK";
@@ -195,7 +195,7 @@ namespace SharePointHost
     {
         public override object InitializeLifetimeService() => null;
 
-        public HostResponse Process(HostRequest request)
+        internal HostResponse Process(HostRequest request)
         {
             var worker = new Worker(request);
             HttpRuntime.ProcessRequest(worker);

@@ -20,17 +20,16 @@ public class MemoryCacheTests
         Assert.Equal(2, cache.PeakCount());
     }
 
-    [Theory]
-    [InlineData("b", "a,c")]
-    public void DumpByDateKeepsInsertionOrderAfterRemoval(string removed, string expected)
+    [Fact]
+    public void DumpByDateKeepsInsertionOrderAfterRemoval()
     {
         var cache = new MemoryCache();
         foreach (var key in new[] { "a", "b", "c" })
             cache.Push("data", key);
 
-        cache.Pop(removed);
+        cache.Pop("b");
         cache.Push("data", "d");
 
-        Assert.Equal(expected + ",d", string.Join(",", cache.GetCacheDumpByDate().Select(i => i.CacheKey)));
+        Assert.Equal("a,c,d", string.Join(",", cache.GetCacheDumpByDate().Select(i => i.CacheKey)));
     }
 }

@@ -1,4 +1,5 @@
 using System.Linq;
+using System.Threading.Tasks;
 using DocuSign.Integrations.Authentication.Caching;
 using Xunit;
 
@@ -31,5 +32,22 @@ public class MemoryCacheTests
         cache.Push("data", "d");
 
         Assert.Equal("a,c,d", string.Join(",", cache.GetCacheDumpByDate().Select(i => i.CacheKey)));
+    }
+
+    [Fact]
+    public void PushesAndPopsFromSeveralThreadsKeepTheDateListWhole()
+    {
+        var cache = new MemoryCache();
+        Parallel.For(0, 4, t =>
+        {
+            for (int i = 0; i < 20000; i++)
+            {
+                cache.Push("data", t + "-" + i);
+                cache.Pop(t + "-" + i);
+            }
+        });
+        cache.Push("data", "last");
+
+        Assert.Equal("last", string.Join(",", cache.GetCacheDumpByDate().Select(i => i.CacheKey)));
     }
 }

@@ -76,15 +76,18 @@ namespace DocuSign.Integrations.Authentication.Caching
 
         private void RemoveData(string uniqueIdentifier)
         {
-            DateCachedItem previous = null;
-            var current = _head;
-            while (current != null)
+            lock (_lock)
             {
-                if (TryRemove(uniqueIdentifier, current, previous))
-                    return;
+                DateCachedItem previous = null;
+                var current = _head;
+                while (current != null)
+                {
+                    if (TryRemove(uniqueIdentifier, current, previous))
+                        return;
 
-                previous = current;
-                current = current.Next;
+                    previous = current;
+                    current = current.Next;
+                }
             }
         }
 
@@ -127,24 +130,21 @@ namespace DocuSign.Integrations.Authentication.Caching
 
         private void StampData(string uniqueIdentifier)
         {
-            if (_head == null)
+            lock (_lock)
             {
-                lock (_lock)
+                if (_head == null)
                 {
                     _head = new DateCachedItem();
                     _head.CacheKey = uniqueIdentifier;
                     _head.Date = DateTime.Now;
                     _tail = _head;
                 }
-            }
-            else
-            {
-                var item = new DateCachedItem();
-                item.CacheKey = uniqueIdentifier;
-                item.Date = DateTime.Now;
-
-                lock (_lock)
+                else
                 {
+                    var item = new DateCachedItem();
+                    item.CacheKey = uniqueIdentifier;
+                    item.Date = DateTime.Now;
+
                     _tail.Next = item;
                     _tail = item;
                 }

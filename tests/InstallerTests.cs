@@ -1,6 +1,9 @@
 extern alias installer;
+using System;
 using System.Linq;
 using installer::DocuSign.Integration.LorleLia.Installer;
+using installer::DocuSign.Integration.LorleLia.Installer.SharePoint;
+using Microsoft.SharePoint;
 using DocuSign.Integrations.Client;
 using Xunit;
 using Action = installer::DocuSign.Integration.LorleLia.Installer.DeploymentManager.DeploymentAction;
@@ -97,5 +100,20 @@ public class InstallerTests
 
         Assert.Contains(heading + System.Environment.NewLine + "    " + SiteUrl, _manager.GetWorkList());
         Assert.Equal(action == Action.Remove, _manager.GetWorkList().Contains("Remove DocuSign for SharePoint from the farm"));
+    }
+
+    [Fact]
+    public void AccountModelKeepsUserCreationInItsColumnAndTellsOfAFailedSave()
+    {
+        using (SPSite site = SampleSite.Open())
+        {
+            var model = new AccountModel(site.RootWeb);
+            model.UpdateAccountList(new AccountListItem { CoC = "True", Environment = "Demo", UserCreationEnabled = "False" });
+            SPListItem saved = site.RootWeb.Lists.TryGetList("DocuSign Account Configuration").GetItems()[0];
+
+            Assert.Equal(new object[] { false, true }, new[] { saved["DS User Creation Enabled"], saved["Envelope Check Enabled"] });
+            Assert.Equal("False", model.Item.UserCreationEnabled);
+            Assert.ThrowsAny<Exception>(() => model.UpdateAccountList(new AccountListItem()));
+        }
     }
 }

@@ -167,6 +167,11 @@ namespace Microsoft.SharePoint.Administration
             Deployed = true;
         }
 
+        public void Retract(DateTime dt)
+        {
+            Deployed = false;
+        }
+
         public void Upgrade(string filename, DateTime dt)
         {
             if (ReadId(filename) != Id)

@@ -322,6 +322,15 @@ namespace DocuSign.Integration.LorleLia.Installer
                                 SPSolution sol = solutions.First();
                                 if (sol != null)
                                 {
+                                    if (sol.Deployed)
+                                    {
+                                        ProgressLog.Instance.Write("Retracting solution from farm", ProgressLog.Status.Information);
+                                        sol.Retract(DateTime.Now);
+                                        while (sol.JobExists)
+                                        {
+                                            Thread.Sleep(1000);
+                                        }
+                                    }
                                     ProgressLog.Instance.Write("Removing solution from farm", ProgressLog.Status.Information);
                                     SPFarm.Local.Solutions.Remove(sol.Id);
                                     ProgressLog.Instance.Write("Solution has been removed from farm", ProgressLog.Status.Information);
@@ -503,11 +512,11 @@ namespace DocuSign.Integration.LorleLia.Installer
                 }
 
                 // Sometimes the job's targeted servers have their JobExists flag set long before they actually start it up. 
-                // So wait until the farm thinks it's deployed before we check for the flag.
+                // So wait until the farm thinks it's deployed (or the job has ended without deploying it) before we check for the flag.
                 try
                 {
                     ProgressLog.Instance.Write("Waiting for upgrade job to start", ProgressLog.Status.Information);
-                    while (!sol.Deployed)
+                    while (!sol.Deployed && sol.JobExists)
                     {
                         Thread.Sleep(1000);
                     }
@@ -560,11 +569,11 @@ namespace DocuSign.Integration.LorleLia.Installer
                 sol.Deploy(DateTime.Now, true, true);
 
                 // Sometimes the job's targeted servers have their JobExists flag set long before they actually start it up. 
-                // So wait until the farm thinks it's deployed before we check for the flag.
+                // So wait until the farm thinks it's deployed (or the job has ended without deploying it) before we check for the flag.
                 try
                 {
                     ProgressLog.Instance.Write("Waiting for deployment job to start - " + wspFileName, ProgressLog.Status.Information);
-                    while (!sol.Deployed)
+                    while (!sol.Deployed && sol.JobExists)
                     {
                         Thread.Sleep(1000);
                     }
@@ -1145,7 +1154,7 @@ namespace DocuSign.Integration.LorleLia.Installer
             ProgressLog.Instance.Write(string.Format("Removing connector from web: {0}", web.Url), ProgressLog.Status.Information);
             foreach (SPList list in web.Lists)
             {
-                if (list.BaseTemplate == SPListTemplateType.DocumentLibrary && !list.Hidden)
+                if (list.BaseType == SPBaseType.DocumentLibrary && !list.Hidden)
                 {
                     var selfCreatedIds = new List<Guid>();
                     foreach (var uca in list.UserCustomActions)

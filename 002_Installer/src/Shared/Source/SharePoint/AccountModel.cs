@@ -218,6 +218,7 @@ namespace DocuSign.Integration.LorleLia.Installer.SharePoint
             }
             catch (Exception ex)
             {
+                throw;
             }
 
         }
@@ -258,7 +259,7 @@ namespace DocuSign.Integration.LorleLia.Installer.SharePoint
 
                         item.Email = (string)spItem[LoginColumn];
 
-                        item.CoC = (string)spItem[CoCColumn];
+                        item.CoC = Convert.ToString(spItem[CoCColumn]);
 
                         item.EmailSubject = (string)spItem[EmailSubjectColumn];
 
@@ -285,7 +286,7 @@ namespace DocuSign.Integration.LorleLia.Installer.SharePoint
 
                         item.DocumentNamingConvention = (int)spItem[DocumentNamingConventionColumn];
                         item.StatusRefresh = (int)spItem[StatusRefreshColumn];
-                        item.UserCreationEnabled = (string)spItem[UserCreationColumn];
+                        item.UserCreationEnabled = Convert.ToString(spItem[UserCreationColumn]);
                         return item;
                     }
                 }
@@ -299,7 +300,7 @@ namespace DocuSign.Integration.LorleLia.Installer.SharePoint
         }
 
         #endregion
-        private static string UserCreationColumn = "Envelope Check Enabled";
+        private static string UserCreationColumn = "DS User Creation Enabled";
 
     }
 }

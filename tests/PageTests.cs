@@ -12,13 +12,15 @@ public class PageTests
     {
         using (var host = new Host())
         {
-            Assert.Equal(401, (int)host.Send("member", "Activate.aspx?arg=api-secret").StatusCode);
+            var password = new Dictionary<string, string> { ["arg"] = "api-secret" };
+            Assert.Equal(401, (int)host.Send("member", "Activate.aspx", password).StatusCode);
             Assert.Equal("False", host.Farm());
-            Assert.Equal(400, (int)host.Send("admin", "Activate.aspx?arg=api-secret&more=1").StatusCode);
-            Assert.Equal(417, (int)host.Send("owner", "Activate.aspx?arg=api-secret").StatusCode);
+            Assert.Equal(400, (int)host.Send("admin", "Activate.aspx", new Dictionary<string, string> { ["arg"] = "api-secret", ["more"] = "1" }).StatusCode);
+            Assert.Equal(400, (int)host.Send("admin", "Activate.aspx?arg=api-secret").StatusCode);
+            Assert.Equal(417, (int)host.Send("owner", "Activate.aspx", password).StatusCode);
             Assert.Equal("False", host.Farm());
 
-            Assert.Equal(200, (int)host.Send("admin", "Activate.aspx?arg=api-secret").StatusCode);
+            Assert.Equal(200, (int)host.Send("admin", "Activate.aspx", password).StatusCode);
             Assert.Equal("True", host.Farm());
         }
     }

@@ -79,6 +79,7 @@ public class SendPageTests
             string complete = "DocuSignSend.aspx?action=ActionComplete&onFinishURL=%2FDocuments&envelopeId=";
             Assert.StartsWith("http://127.0.0.1:8080/docusign/signing/" + sent + "?email=member%40example.test&", Location(host.Send("member", complete + sent)));
             Assert.Contains("docusign_SetParentWindowLocation('/Documents')", host.Get("member", complete + draft));
+            Assert.Contains("docusign_SetParentWindowLocation('/Bob\\u0027s%20Documents')", host.Get("member", complete.Replace("%2FDocuments", "%2FBob%27s%20Documents") + draft));
         }
     }
 

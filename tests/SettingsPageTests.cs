@@ -25,6 +25,7 @@ public class SettingsPageTests
             Assert.Contains("<option selected=\"selected\" value=\"2\">Production</option>", html);
             Assert.Contains("Stored in /projects/ProjectDocuments", html);
             Assert.Contains("<input id=\"SenderRadio\" type=\"radio\" name=\"naming\" value=\"SenderRadio\" checked=\"checked\"", host.Postback("admin", Settings, html, "naming=TimestampRadio", "storageCancelButton=Cancel").Text());
+            Assert.Equal("/", host.Postback("admin", Settings, html, "configureCancelButton=Cancel").Headers.Location.AbsolutePath);
         }
     }
 
@@ -35,8 +36,11 @@ public class SettingsPageTests
         {
             string html = host.Get("admin", Settings);
             Assert.Contains("Connection refused", host.Postback("admin", Settings, html, "dsProxy=http://127.0.0.1:9", "ProxyHiddenButton=x").Text());
-            host.Postback("admin", Settings, html, "dsProxyUserId=proxy-user", "ProxyHiddenButton=x");
-            Assert.Equal("|proxy-user", host.Farm("?list=DocuSign Account Configuration&fields=Proxy Url,Proxy User"));
+            host.Postback("admin", Settings, html, "dsProxyUserId=proxy-user", "dsProxyPassword=proxy-secret", "ProxyHiddenButton=x");
+            html = host.Get("admin", Settings);
+            Assert.DoesNotContain("proxy-secret", html);
+            host.Postback("admin", Settings, html, "dsIncludeCoC=on", "cocSaveButton=Save");
+            Assert.Equal("|proxy-user|proxy-secret", host.Farm("?list=DocuSign Account Configuration&fields=Proxy Url,Proxy User,Proxy Password"));
         }
     }
 
@@ -89,6 +93,7 @@ public class SettingsPageTests
             Assert.Equal("/Documents/Forms/AllItems.aspx", host.Postback("member", page, host.Get("member", page), "__EVENTTARGET=loginCloseButton").Headers.Location.OriginalString);
             page = Login + "?onFinishURL=http%3A%2F%2Fother.example%2F&returnTo=DocuSignSend.aspx";
             Assert.Equal("/_layouts/15/BelmeMex/DocuSignSend.aspx", host.Postback("member", page, host.Get("member", page), "__EVENTTARGET=loginCancelButton").Headers.Location.AbsolutePath);
+            Assert.Equal("/", host.Postback("member", Login, host.Get("member", Login), "__EVENTTARGET=loginCloseButton").Headers.Location.AbsolutePath);
         }
     }
 
@@ -110,6 +115,7 @@ public class SettingsPageTests
             Assert.Equal("/_layouts/15/BelmeMex/DocuSignSettings.aspx", host.Postback("admin", page, html, fields).Headers.Location.AbsolutePath);
             Assert.Matches("^[0-9a-f-]{36}\\|nia@new.test$", host.Farm(Account));
             Assert.Equal("A DocuSign user with the email nia@new.test already exists.", host.Postback("admin", "DocuSignProvision.aspx", html, fields).Text());
+            Assert.Equal("/", host.Postback("admin", "DocuSignProvision.aspx", html, "__EVENTTARGET=provisioningCloseButton").Headers.Location.AbsolutePath);
         }
     }
 }

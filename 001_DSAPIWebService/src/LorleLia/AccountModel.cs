@@ -243,7 +243,7 @@ namespace BelmeMex.Layouts.BelmeMex
             }
             catch (Exception)
             {
-
+                throw;
             }
         }
 

@@ -11,7 +11,7 @@ using System.Web.UI.WebControls;
 namespace BelmeMex.Layouts.BelmeMex
 {
    ///<summary> 
-    /// A page class which stores the account password passed in the query string.  
+    /// A page class which stores the account password posted in the request's form.  
     /// </summary> 
     public class Activate : LayoutsPageBase
     {
@@ -52,7 +52,7 @@ namespace BelmeMex.Layouts.BelmeMex
 
         /// <summary>  
         /// Sets the account pasword from the predecessor page argument.  
-        /// The query string must contain only one query string item which is the result from the previous page.	
+        /// The posted form must contain only one item which is the result from the previous page.	
 	    /// </summary>	
 	    protected void SetPassword()	
 	    {	
@@ -63,13 +63,13 @@ namespace BelmeMex.Layouts.BelmeMex
 	        }
 	        else	
 	        {	
-		        if (this.Request.QueryString.Count != 1)	
+		        if (this.Request.Form.Count != 1)	
 		        {	
 			        this.Response.StatusCode = 400;	
 		        }	
 		        else
 		        {
-			       string arg = this.Request.QueryString[0];	
+			       string arg = this.Request.Form[0];	
 			           
 			        if (!Controller.SetAccountPassword(arg))
 			        {	
@@ -92,19 +92,17 @@ namespace BelmeMex.Layouts.BelmeMex
             {
                 this.CurrentSite = SPContext.Current.Site;
 
-                using (SPWeb web = this.CurrentSite.OpenWeb(SPContext.Current.Site.ServerRelativeUrl))
+                SPWeb web = this.CurrentSite.RootWeb;
+                if (web != null)
                 {
-                    if (web != null)
-                    {
-                        this.Controller = new SharePointController(web, SPContext.Current.Site);
+                    this.Controller = new SharePointController(web, SPContext.Current.Site);
 
-                        this.Controller.RawUrl = this.Request.RawUrl;
-                        this.Controller.QueryString = this.Request.QueryString;
-                        this.Controller.RequestPath = this.Request.Path;
+                    this.Controller.RawUrl = this.Request.RawUrl;
+                    this.Controller.QueryString = this.Request.QueryString;
+                    this.Controller.RequestPath = this.Request.Path;
 
-                        this.Controller.CurrentUrl = string.Empty;
-                        this.Controller.PerformEnvelopeCheck = false;
-                    }
+                    this.Controller.CurrentUrl = string.Empty;
+                    this.Controller.PerformEnvelopeCheck = false;
                 }
             }
             catch (Exception)

@@ -21,6 +21,7 @@ namespace BelmeMex.Layouts.BelmeMex
         private const string RECIPIENTS_DISPLAY = "Recipient name(s)";
         private const string SENDER_DISPLAY = "Sender name";
         private const string SECURE_STORE_DENIED = "Access is denied to the Secure Store Service.";
+        private const string PROXY_PASSWORD_MASK = "********";
 
         protected CheckBox dsRemoveDSStatusRecords;
         protected UI.HtmlControls.HtmlInputCheckBox dsResetDSAccount;
@@ -125,7 +126,7 @@ namespace BelmeMex.Layouts.BelmeMex
 
             dsProxy.Text = Controller.Config.ProxyUrl;
             dsProxyUserId.Text = Controller.Config.ProxyUser;
-            dsProxyPassword.Attributes["value"] = Controller.Config.ProxyPassword; // set from server side for password content to be displayed in the field
+            dsProxyPassword.Attributes["value"] = string.IsNullOrEmpty(Controller.Config.ProxyPassword) ? string.Empty : PROXY_PASSWORD_MASK; // set from server side to show that a password is stored, without sending it
             dsIncludeCoC.Checked = Controller.Config.IncludeCoC;
             dsUserCreationCheckbox.Checked = Controller.Config.UserCreationEnabled;
             SetAdminRelatedControls();
@@ -215,7 +216,7 @@ namespace BelmeMex.Layouts.BelmeMex
             {
                 this.CurrentUrl = this.CurrentSite.Url;
 
-                this.RedirectUrl = HttpUtility.UrlDecode(this.Request.QueryString["onFinishURL"]);
+                this.RedirectUrl = HttpUtility.UrlDecode(this.Request.QueryString["onFinishURL"]) ?? SPContext.Current.Web.Url;
             }
         }
 
@@ -268,21 +269,19 @@ namespace BelmeMex.Layouts.BelmeMex
         {
             try
             {
-                using (var validWeb = CurrentSite.OpenWeb(SPContext.Current.Site.ServerRelativeUrl))
+                var validWeb = CurrentSite.RootWeb;
+                if (validWeb != null)
                 {
-                    if (validWeb != null)
-                    {
-                        Controller = new SharePointController(validWeb, CurrentSite);
-                        Controller.RawUrl = this.Request.RawUrl;
-                        Controller.WebID = HttpUtility.UrlDecode(this.Request["WebID"]);
-                        Controller.ListID = HttpUtility.UrlDecode(this.Request["ListId"]);
-                        Controller.UserRequest = HttpUtility.UrlDecode(this.Request.QueryString["userRequest"]);
-                        Controller.QueryString = this.Request.QueryString;
-                        Controller.RequestPath = this.Request.Path;
-                        Controller.CurrentUrl = this.CurrentUrl;
-                        Controller.PerformEnvelopeCheck = true;
-                        StaticUtils.LogMessage("info", "Page_Load:  Enter");
-                    }
+                    Controller = new SharePointController(validWeb, CurrentSite);
+                    Controller.RawUrl = this.Request.RawUrl;
+                    Controller.WebID = HttpUtility.UrlDecode(this.Request["WebID"]);
+                    Controller.ListID = HttpUtility.UrlDecode(this.Request["ListId"]);
+                    Controller.UserRequest = HttpUtility.UrlDecode(this.Request.QueryString["userRequest"]);
+                    Controller.QueryString = this.Request.QueryString;
+                    Controller.RequestPath = this.Request.Path;
+                    Controller.CurrentUrl = this.CurrentUrl;
+                    Controller.PerformEnvelopeCheck = true;
+                    StaticUtils.LogMessage("info", "Page_Load:  Enter");
                 }
             }
             catch (Exception ex)
@@ -317,7 +316,7 @@ namespace BelmeMex.Layouts.BelmeMex
             Controller.Config.DSEnvironment = StaticUtils.ConvertToEnum<DSApiAccess.DocuSignEnv>(dsSetDSEnv.SelectedItem.Value);
             Controller.Config.ProxyUrl = dsProxy.Text;
             Controller.Config.ProxyUser = dsProxyUserId.Text;
-            Controller.Config.ProxyPassword = dsProxyPassword.Text;
+            Controller.Config.ProxyPassword = PostedProxyPassword();
             Controller.Config.IncludeCoC = dsIncludeCoC.Checked;
             Controller.Config.UserCreationEnabled = dsUserCreationCheckbox.Checked;
             Controller.Config.DocumentStorageFolderID = string.Empty;
@@ -381,7 +380,8 @@ namespace BelmeMex.Layouts.BelmeMex
             {
                 var testRequest = WebRequest.Create("https://www.docusign.net") as HttpWebRequest;
                 var proxy = new WebProxy(this.dsProxy.Text, true);
-                var proxyCreds = new NetworkCredential(dsProxyUserId.Text, dsProxyPassword.Text);
+                this.SetControllerValues();
+                var proxyCreds = new NetworkCredential(dsProxyUserId.Text, PostedProxyPassword());
                 proxy.UseDefaultCredentials = false;
                 proxy.Credentials = proxyCreds;
                 testRequest.Proxy = proxy;
@@ -408,6 +408,14 @@ namespace BelmeMex.Layouts.BelmeMex
             else {
                 SPUtility.TransferToErrorPage(errMsg);
             }
+        }
+
+        /// <summary>
+        /// The proxy password field's value; the stored password while the field still shows the mask.
+        /// </summary>
+        private string PostedProxyPassword()
+        {
+            return dsProxyPassword.Text == PROXY_PASSWORD_MASK ? Controller.Config.ProxyPassword : dsProxyPassword.Text;
         }
 
         protected void OnSaveLoginClick(object sender, EventArgs e)
@@ -694,6 +702,7 @@ namespace BelmeMex.Layouts.BelmeMex
                 this.errorMessage.Visible = true;
                 SPUtility.TransferToErrorPage(this.errorMessage.Text);
             }
+            this.SetControllerValues();
             bool createUserIfNeeded = true;
             Controller.SaveLoginToSharePoint(new DocuSignAccountInfo(loginStatus, i), createUserIfNeeded);
             if (!string.IsNullOrWhiteSpace(this.Request.QueryString["returnTo"]))

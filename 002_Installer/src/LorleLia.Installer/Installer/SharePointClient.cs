@@ -989,12 +989,17 @@ namespace DocuSign.Integration.LorleLia.Installer
         private void SendApiPasswordToSite(SPWeb web)
         {
             var uri = new Uri(web.Url);
-            string requestUriString = string.Format("{0}/_layouts/15/BelmeMex/Activate.aspx?arg={1}",
-                web.Url, Uri.EscapeDataString(this.Settings.ApiPassword));
+            string requestUriString = string.Format("{0}/_layouts/15/BelmeMex/Activate.aspx", web.Url);
             try
             {
                 HttpWebRequest request = WebRequest.Create(requestUriString) as HttpWebRequest;
                 request.Credentials = CredentialCache.DefaultCredentials;
+                request.Method = "POST";
+                request.ContentType = "application/x-www-form-urlencoded";
+                using (var writer = new StreamWriter(request.GetRequestStream()))
+                {
+                    writer.Write("arg=" + Uri.EscapeDataString(this.Settings.ApiPassword));
+                }
                 
                 using (HttpWebResponse myHttpWebResponse = request.GetResponse() as HttpWebResponse)
                 {

@@ -56,13 +56,11 @@ namespace BelmeMex.Layouts.BelmeMex
         protected void Page_Load(object sender, EventArgs e)
         {
             SetCurrentSiteUrl();
-            using (SPWeb spWeb = CurrentSite.OpenWeb(SPContext.Current.Site.ServerRelativeUrl))
+            SPWeb spWeb = CurrentSite.RootWeb;
+            if (spWeb != null)
             {
-                if (spWeb != null)
-                {
-                    SetControllerValues(spWeb);
-                    SetLoginControlValues();
-                }
+                SetControllerValues(spWeb);
+                SetLoginControlValues();
             }
 
             if (Controller.IsAdmin())
@@ -134,12 +132,10 @@ namespace BelmeMex.Layouts.BelmeMex
                 if (IsLoginPageValid())
                 {
                     SetCurrentSiteUrl();
-                    using (SPWeb spWeb = CurrentSite.OpenWeb(SPContext.Current.Site.ServerRelativeUrl))
+                    SPWeb spWeb = CurrentSite.RootWeb;
+                    if (spWeb != null)
                     {
-                        if (spWeb != null)
-                        {
-                            SetControllerValues(spWeb);
-                        }
+                        SetControllerValues(spWeb);
                     }
                     string adminProfileIdStr = string.Empty;
                     Account account = Controller.Login(dsLogin.Text, dsPassword.Text, false);
@@ -350,6 +346,7 @@ namespace BelmeMex.Layouts.BelmeMex
                     Redirect(Request.QueryString["returnTo"], stripParams);
                     return false;
                 }
+                RedirectUrl = SPContext.Current.Web.Url;
             }
             else
             {

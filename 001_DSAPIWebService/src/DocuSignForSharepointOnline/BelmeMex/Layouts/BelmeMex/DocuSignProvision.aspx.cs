@@ -239,6 +239,7 @@ namespace BelmeMex.Layouts.BelmeMex
                     Redirect(Request.QueryString["returnTo"], stripParams);
                     return false;
                 }
+                RedirectUrl = SPContext.Current.Web.Url;
             }
             else
             {
@@ -295,24 +296,23 @@ namespace BelmeMex.Layouts.BelmeMex
             try
             {
                 SetCurrentSiteUrl();
-                using (SPWeb spWeb = CurrentSite.OpenWeb(SPContext.Current.Site.ServerRelativeUrl))
+                SPWeb spWeb = CurrentSite.RootWeb;
+                if (spWeb != null)
                 {
-                    if (spWeb != null)
-                    {
-                        Controller = new SharePointController(spWeb, CurrentSite) { RawUrl = Request.RawUrl };
-                        Controller.WebID = HttpUtility.UrlDecode(Request["WebID"]);
-                        Controller.ListID = HttpUtility.UrlDecode(Request["ListId"]);
-                        Controller.UserRequest = HttpUtility.UrlDecode(Request.QueryString["userRequest"]);
-                        Controller.QueryString = Request.QueryString;
-                        Controller.RequestPath = Request.Path;
-                        Controller.CurrentUrl = CurrentUrl;
-                        StaticUtils.LogMessage("info", "Page_Load:  Enter");
-                        Controller.PerformEnvelopeCheck = true;
-                    }
+                    Controller = new SharePointController(spWeb, CurrentSite) { RawUrl = Request.RawUrl };
+                    Controller.WebID = HttpUtility.UrlDecode(Request["WebID"]);
+                    Controller.ListID = HttpUtility.UrlDecode(Request["ListId"]);
+                    Controller.UserRequest = HttpUtility.UrlDecode(Request.QueryString["userRequest"]);
+                    Controller.QueryString = Request.QueryString;
+                    Controller.RequestPath = Request.Path;
+                    Controller.CurrentUrl = CurrentUrl;
+                    StaticUtils.LogMessage("info", "Page_Load:  Enter");
+                    Controller.PerformEnvelopeCheck = true;
                 }
             }
-            catch (Exception)
+            catch (Exception ex)
             {
+                SPUtility.TransferToErrorPage(ex.Message);
             }
         }
     }

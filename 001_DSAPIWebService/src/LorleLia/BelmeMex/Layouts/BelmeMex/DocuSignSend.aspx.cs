@@ -64,7 +64,7 @@ namespace BelmeMex.Layouts.BelmeMex {
                     if (!string.IsNullOrEmpty(finalURL)) {
                         ClientScript.RegisterStartupScript(GetType(), "Javascript",
                                                              "javascript: docusign_SetParentWindowLocation('" +
-                                                             HttpUtility.UrlPathEncode(finalURL) + "');", true);
+                                                             HttpUtility.JavaScriptStringEncode(HttpUtility.UrlPathEncode(finalURL)) + "');", true);
                         return;
                     }
 
@@ -187,13 +187,13 @@ namespace BelmeMex.Layouts.BelmeMex {
             Controller.PerformEnvelopeCheck = false;
 
             string progressMessage = "<b>You are running low on available DocuSign envelopes.</b>" +
-                "<p>You have used <b>" + settings["envelopesSent"] + "</b> of your allotment of <b>" +
-                settings["envelopesAllowed"] + "</b> envelopes." +
-                "<br/> You have <b>" + settings["envelopesRemaining"] + "</b> envelopes available";
+                "<p>You have used <b>" + HttpUtility.HtmlEncode(settings["envelopesSent"]) + "</b> of your allotment of <b>" +
+                HttpUtility.HtmlEncode(settings["envelopesAllowed"]) + "</b> envelopes." +
+                "<br/> You have <b>" + HttpUtility.HtmlEncode(settings["envelopesRemaining"]) + "</b> envelopes available";
 
             var message = settings["endBillingPeriod"];
             if (!string.IsNullOrEmpty(message)) {
-                progressMessage += " through <b>" + message + "</b>";
+                progressMessage += " through <b>" + HttpUtility.HtmlEncode(message) + "</b>";
             }
 
             progressMessage += ".<p>" + actionMessage;
@@ -408,7 +408,7 @@ namespace BelmeMex.Layouts.BelmeMex {
 
         protected void CallJScriptFunction_ErrorDialog(string jscriptFunction, string dlgTitle, string message,
                                                        string url) {
-            ClientScript.RegisterStartupScript(GetType(), "Javascript", "javascript:var dlgTitle='" + dlgTitle + "';var message='" + message + "';var url='" + url + "';"
+            ClientScript.RegisterStartupScript(GetType(), "Javascript", "javascript:var dlgTitle='" + HttpUtility.JavaScriptStringEncode(dlgTitle) + "';var message='" + HttpUtility.JavaScriptStringEncode(message) + "';var url='" + HttpUtility.JavaScriptStringEncode(url) + "';"
                                                + jscriptFunction + "(dlgTitle, message, url); ", true);
         }
 
@@ -531,7 +531,9 @@ namespace BelmeMex.Layouts.BelmeMex {
             else {
                 var consoleUrl = HttpUtility.UrlDecode(Request.QueryString["consoleUrl"]);
                 if(consoleUrl != null){
-                    DocuSignIFrame.Attributes["src"] = consoleUrl;
+                    Uri console;
+                    if (Uri.TryCreate(consoleUrl, UriKind.Absolute, out console) && (console.Scheme == Uri.UriSchemeHttps || console.Scheme == Uri.UriSchemeHttp))
+                        DocuSignIFrame.Attributes["src"] = consoleUrl;
                 }
                 else{
                     if (action == "SendWithDocuSign" || action == "SignWithDocuSign" || action == "GoToDocuSign") {
@@ -596,7 +598,7 @@ namespace BelmeMex.Layouts.BelmeMex {
         private void SetReturnUrlScript(string finalURL) {
             ClientScript.RegisterStartupScript(GetType(), "Javascript",
                                                  "javascript: docusign_SetParentWindowLocation('" +
-                                                 HttpUtility.UrlPathEncode(finalURL) + "');", true);
+                                                 HttpUtility.JavaScriptStringEncode(HttpUtility.UrlPathEncode(finalURL)) + "');", true);
         }
 
         private void DisplayEnvelopeTokenPage(SPWeb web, string envelopeId) {

@@ -52,31 +52,27 @@ namespace DocuSign.Integrations.Configuration
 
         public Dictionary<string, string> CurrentConfiguration()
         {
-            Dictionary<string, string> _config = new Dictionary<string, string>();
+            Dictionary<string, string> configuration = new Dictionary<string, string>();
             foreach (var item in _cachedConfig)
             {
-                _config.Add(item.Key, item.Value);
+                configuration.Add(item.Key, item.Value);
             }
-            return _config;
+            return configuration;
         }
 
         public T GetConfigurationValue<T>(string key)
         {
             string value = GetConfigurationValue(key);
 
-            T converted;
-
             Type type = typeof(T);
 
             if (type.IsPrimitive)
             {
-                converted = (T)Convert.ChangeType(value, type);
-                return converted;
+                return (T)Convert.ChangeType(value, type);
             }
             else if (type.IsEnum)
             {
-                converted = (T)Enum.Parse(type, value);
-                return converted;
+                return (T)Enum.Parse(type, value);
             }
             else
                 return (T)(object)value;

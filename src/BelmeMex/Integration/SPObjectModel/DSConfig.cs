@@ -107,12 +107,12 @@ namespace BelmeMex
                 switch (DocumentNamingScheme)
                 {
                     case CompletedDocumentNaming.Recipients:
-                        return string.Format("Recipient name(s)");
+                        return "Recipient name(s)";
                     case CompletedDocumentNaming.Sender:
-                        return string.Format("Sender name");
+                        return "Sender name";
                     case CompletedDocumentNaming.Timestamp:
                     default:
-                        return string.Format("Timestamp");
+                        return "Timestamp";
 
                 }
             }
@@ -160,7 +160,7 @@ namespace BelmeMex
             Email = string.Empty;
             EmailSubject = DEFAULT_EMAIL_SUBJECT;
             EmailBody = DEFAULT_EMAIL_BODY;
-            PerformEnvelopeCheck = true;
+            PerformEnvelopeCheck = DEFAULT_ENVELOPE_CHECK_ENABLED;
             EnvelopeWarningThreshold = DEFAULT_ENVELOPE_THRESHOLD;
             DSEnvironment = DSApiAccess.DocuSignEnv.NotSet;
             LastStatusUpdate = DateTime.MinValue;

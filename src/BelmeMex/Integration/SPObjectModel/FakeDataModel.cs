@@ -102,41 +102,39 @@ namespace BelmeMex
         // logic for file splitting and sender/recipient cells is repeated
         private StatusListItem FormatStatusItem(StatusListItem item)
         {
-            var result = item;
-
             var files = item.SPFileName.Split('|');
-            String sb = String.Empty;
+            String fileNames = String.Empty;
             if (files.Length == 1)
             {
-                sb = TruncateIfNeeded(item.SPFileName);
+                fileNames = TruncateIfNeeded(item.SPFileName);
             }
             else
             {
                 for (int j = 0; j < files.Length; j++)
                 {
-                    sb += TruncateIfNeeded(files[j]) + "<br/>";
+                    fileNames += TruncateIfNeeded(files[j]) + "<br/>";
                 }
             }
 
-            result.SPFileName = sb;
+            item.SPFileName = fileNames;
 
             var recipients = item.DocuSignRecipients.Split('|');
-            String rb = "";
+            String recipientNames = "";
             if (recipients.Length == 1)
             {
-                rb = item.DocuSignRecipients;
+                recipientNames = item.DocuSignRecipients;
             }
             else
             {
                 for (int j = 0; j < recipients.Length; j++)
                 {
-                    rb = rb + recipients[j] + "<br/>";
+                    recipientNames = recipientNames + recipients[j] + "<br/>";
                 }
             }
 
-            result.DocuSignRecipients = rb;
+            item.DocuSignRecipients = recipientNames;
 
-            return result;
+            return item;
         }
 
         private string TruncateIfNeeded(string filename)

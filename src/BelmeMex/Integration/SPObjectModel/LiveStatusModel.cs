@@ -143,49 +143,47 @@ namespace BelmeMex
         // logic for file splitting and sender/recipient cells is duplicated in other model
         private StatusListItem FormatStatusItem(StatusListItem item)
         {
-            var result = item;
-
             var files = item.SPFileName.Split('|');
-            String sb = "";
+            String fileNames = "";
             if (files.Length == 1)
             {
-                sb = TruncateIfNeeded(item.SPFileName);
+                fileNames = TruncateIfNeeded(item.SPFileName);
             }
             else
             {
                 for (int j = 0; j < files.Length; j++)
                 {
-                    sb = sb + TruncateIfNeeded(files[j]) + "<br/>";
+                    fileNames = fileNames + TruncateIfNeeded(files[j]) + "<br/>";
                 }
             }
 
-            result.SPFileName = sb;
+            item.SPFileName = fileNames;
 
             // Recipients Note has precedence over Recipients
             if (!string.IsNullOrWhiteSpace(item.DocuSignRecipientsNote))
             {
                 var recipients = new StatusRecipients(item.DocuSignRecipientsNote);
-                result.DocuSignRecipients = recipients.ToDisplayString();
+                item.DocuSignRecipients = recipients.ToDisplayString();
             }
             else if (!string.IsNullOrWhiteSpace(item.DocuSignRecipients))
             {
                 var recipientsOld = item.DocuSignRecipients.Split('|');
-                String rb = "";
+                String recipientNames = "";
                 if (recipientsOld.Length == 1)
                 {
-                    rb = item.DocuSignRecipients;
+                    recipientNames = item.DocuSignRecipients;
                 }
                 else
                 {
                     for (int j = 0; j < recipientsOld.Length; j++)
                     {
-                        rb = rb + recipientsOld[j] + "<br/>";
+                        recipientNames = recipientNames + recipientsOld[j] + "<br/>";
                     }
                 }
-                result.DocuSignRecipients = rb;
+                item.DocuSignRecipients = recipientNames;
             }
 
-            return result;
+            return item;
         }
         private string TruncateIfNeeded(string filename)
         {

@@ -21,21 +21,21 @@ namespace DocuSign.Integrations.Encryption
 			Algorithm = algorithm;
 			Initialized = false;
 
-			var k = new byte[Algorithm.Key.Length];
-			var b = new byte[Algorithm.IV.Length];
+			var emptyKey = new byte[Algorithm.Key.Length];
+			var emptyIV = new byte[Algorithm.IV.Length];
 
 			for (int i = 0; i < Algorithm.Key.Length; i++)
 			{
-				k[i] = 0;
+				emptyKey[i] = 0;
 			}
 
 			for (int i = 0; i < Algorithm.IV.Length; i++)
 			{
-				b[i] = 0;
+				emptyIV[i] = 0;
 			}
 
-			Algorithm.Key = k;
-			Algorithm.IV = b;
+			Algorithm.Key = emptyKey;
+			Algorithm.IV = emptyIV;
 		}
 
 		private SymmetricAlgorithm Algorithm { get; set; }
@@ -99,11 +99,11 @@ namespace DocuSign.Integrations.Encryption
 			string retVal = string.Empty;
 
 
-			byte[] unicode = Encoding.UTF8.GetBytes(data);
+			byte[] plainBytes = Encoding.UTF8.GetBytes(data);
 
 			using (var encryptor = Algorithm.CreateEncryptor())
 			{
-				using (MemoryStream stream = new MemoryStream(unicode))
+				using (MemoryStream stream = new MemoryStream(plainBytes))
 				{
 					using (CryptoStream cs = new CryptoStream(stream, encryptor, CryptoStreamMode.Read))
 					{
@@ -172,8 +172,8 @@ namespace DocuSign.Integrations.Encryption
 							ics.Write(encrypted, 0, encrypted.Length);
 							ics.FlushFinalBlock();
 
-							Encoding unicode = new UTF8Encoding();
-							unencrypted = unicode.GetString(retrievedStream.ToArray());
+							Encoding utf8 = new UTF8Encoding();
+							unencrypted = utf8.GetString(retrievedStream.ToArray());
 
 							return unencrypted;
 						}
@@ -252,8 +252,7 @@ namespace DocuSign.Integrations.Encryption
 						writer.Write(thirdConfusion);
 						writer.Flush();
 
-						byte[] converted = stream.GetBuffer();
-						base64String = Convert.ToBase64String(converted);
+						base64String = Convert.ToBase64String(stream.GetBuffer());
 					}
 				}
 			}
@@ -334,9 +333,7 @@ namespace DocuSign.Integrations.Encryption
 				return null;
 			}
 
-			byte[] todecode_byte = Convert.FromBase64String(encodedStr);
-
-			return todecode_byte;
+			return Convert.FromBase64String(encodedStr);
 		}
 	}
 }

@@ -44,39 +44,39 @@ namespace EvbeZa.Layouts.BelmeMex
 				}
 
 				//Add button in menu
-				SPUserCustomAction Custom1 = lst.UserCustomActions.Add();
-				Custom1.Title = "DocuSign";
-				Custom1.Description = "DocuSign";
-				Custom1.Location = "CommandUI.Ribbon";
-				Custom1.Sequence = 0;
-				Custom1.CommandUIExtension = global::BelmeMex.Resource1.RibbonBar;
-				Custom1.Update();
+				SPUserCustomAction ribbonAction = lst.UserCustomActions.Add();
+				ribbonAction.Title = "DocuSign";
+				ribbonAction.Description = "DocuSign";
+				ribbonAction.Location = "CommandUI.Ribbon";
+				ribbonAction.Sequence = 0;
+				ribbonAction.CommandUIExtension = global::BelmeMex.Resource1.RibbonBar;
+				ribbonAction.Update();
 
 				//Add buttons to list items
-				SPUserCustomAction Custom = lst.UserCustomActions.Add();
-				Custom.Title = "Go to DocuSign";
-				Custom.ImageUrl = "~sitecollection/_layouts/15/images/EvbeZa/docusign.png";
-				Custom.Location = "EditControlBlock";
-				Custom.Sequence = 10001;
+				SPUserCustomAction goToDocuSignAction = lst.UserCustomActions.Add();
+				goToDocuSignAction.Title = "Go to DocuSign";
+				goToDocuSignAction.ImageUrl = "~sitecollection/_layouts/15/images/EvbeZa/docusign.png";
+				goToDocuSignAction.Location = "EditControlBlock";
+				goToDocuSignAction.Sequence = 10001;
 
-				Custom.Url = "~sitecollection/_layouts/15/BelmeMex/DocuSignSend.aspx?userRequest=GoToDocuSign&ItemId={ItemId}&ListId={ListId}&ItemURL={ItemUrl}&onFinishURL={Source}";
-				Custom.Update();
+				goToDocuSignAction.Url = "~sitecollection/_layouts/15/BelmeMex/DocuSignSend.aspx?userRequest=GoToDocuSign&ItemId={ItemId}&ListId={ListId}&ItemURL={ItemUrl}&onFinishURL={Source}";
+				goToDocuSignAction.Update();
 
-				SPUserCustomAction Custom2 = lst.UserCustomActions.Add();
-				Custom2.Title = "Get signatures with DocuSign";
-				Custom2.ImageUrl = "~sitecollection/_layouts/15/images/EvbeZa/docusign.png";
-				Custom2.Location = "EditControlBlock";
-				Custom2.Sequence = 10002;
-				Custom2.Url = "~sitecollection/_layouts/15/BelmeMex/DocuSignSend.aspx?userRequest=SendWithDocuSign&ItemId={ItemId}&ListId={ListId}&ItemURL={ItemUrl}&onFinishURL={Source}";
-				Custom2.Update();
+				SPUserCustomAction sendAction = lst.UserCustomActions.Add();
+				sendAction.Title = "Get signatures with DocuSign";
+				sendAction.ImageUrl = "~sitecollection/_layouts/15/images/EvbeZa/docusign.png";
+				sendAction.Location = "EditControlBlock";
+				sendAction.Sequence = 10002;
+				sendAction.Url = "~sitecollection/_layouts/15/BelmeMex/DocuSignSend.aspx?userRequest=SendWithDocuSign&ItemId={ItemId}&ListId={ListId}&ItemURL={ItemUrl}&onFinishURL={Source}";
+				sendAction.Update();
 
-                SPUserCustomAction Custom3 = lst.UserCustomActions.Add();
-				Custom3.Title = "Sign with DocuSign";
-				Custom3.ImageUrl = "~sitecollection/_layouts/15/images/EvbeZa/DSIcon16x16.gif";
-				Custom3.Location = "EditControlBlock";
-				Custom3.Sequence = 10003;
-				Custom3.Url = "~sitecollection/_layouts/15/BelmeMex/DocuSignSend.aspx?userRequest=SignWithDocuSign&ItemId={ItemId}&ListId={ListId}&ItemURL={ItemUrl}&onFinishURL={Source}";
-				Custom3.Update();
+                SPUserCustomAction signAction = lst.UserCustomActions.Add();
+				signAction.Title = "Sign with DocuSign";
+				signAction.ImageUrl = "~sitecollection/_layouts/15/images/EvbeZa/DSIcon16x16.gif";
+				signAction.Location = "EditControlBlock";
+				signAction.Sequence = 10003;
+				signAction.Url = "~sitecollection/_layouts/15/BelmeMex/DocuSignSend.aspx?userRequest=SignWithDocuSign&ItemId={ItemId}&ListId={ListId}&ItemURL={ItemUrl}&onFinishURL={Source}";
+				signAction.Update();
                 
 
 				//set flag that it's on

@@ -104,7 +104,7 @@ namespace BelmeMex.Layouts.BelmeMex
         // Validate login page inputs
         // </summary>
         // <returns>
-        // <value>1</value>true, when valid inputs; otherwise <value>0</value>false.
+        // <value>true</value>, when valid inputs; otherwise <value>false</value>.
         // </returns>
         protected bool IsLoginPageValid()
         {
@@ -137,7 +137,6 @@ namespace BelmeMex.Layouts.BelmeMex
                     {
                         SetControllerValues(spWeb);
                     }
-                    string adminProfileIdStr = string.Empty;
                     Account account = Controller.Login(dsLogin.Text, dsPassword.Text, false);
 
                     // If the login is successful, we need to store the ApiPassword capture from login in SharePoint
@@ -210,9 +209,9 @@ namespace BelmeMex.Layouts.BelmeMex
             {
                 if (IsLoginPageValid())
                 {
-                    string adminId;
+                    string message;
                     var newUser = new NewUser();
-                    Controller.CreateUserAutomatically(ref newUser, out adminId, dsPassword.Text);
+                    Controller.CreateUserAutomatically(ref newUser, out message, dsPassword.Text);
                     if (Request.QueryString["returnTo"] == "Status.aspx")
                     {
                         Redirect("Status.aspx", false);
@@ -296,7 +295,7 @@ namespace BelmeMex.Layouts.BelmeMex
         // </summary>
         // <param name="redirectPage">the page relative path to redirect to.</param>
         // <param name="stripParams"><value>true</value> if restrict redirect url
-        //                     to only contain selected parameters; otherwise <value>1</value> false.</param>
+        //                     to only contain selected parameters; otherwise <value>false</value>.</param>
         protected void Redirect(string redirectPage, bool stripParams)
         {
             // Appends the supplied redirect page to the page related to the requested URL for

@@ -71,7 +71,7 @@ namespace BelmeMex.Layouts.BelmeMex
         // Page validation helper method
         // </summary>
         // <returns>
-        // <value>1</value>true, when page inputs validation succeeded; otherwise <value>0</value>false.
+        // <value>true</value>, when page inputs validation succeeded; otherwise <value>false</value>.
         // </returns>
         protected bool IsPageValid()
         {
@@ -108,11 +108,10 @@ namespace BelmeMex.Layouts.BelmeMex
             {
                 errorMessagePanel.Visible = true;
                 SetControllerValues();
-                string idStr = string.Empty;
-                bool isAdmin = Controller.CreateAccount(dsEmailProv.Text, dsPasswordProv.Text,
+                bool accountCreated = Controller.CreateAccount(dsEmailProv.Text, dsPasswordProv.Text,
                     dsCompanyNameProv.Text,
                     dsFirstNameProv.Text, dsLastNameProv.Text);
-                if (isAdmin)
+                if (accountCreated)
                 {
                     if (ProvisioningFromSettingsPage)
                     {
@@ -172,7 +171,7 @@ namespace BelmeMex.Layouts.BelmeMex
         // </summary>
         // <param name="redirectPage">the page relative path to redirect to.</param>
         // <param name="stripParams"><value>true</value> if restrict redirect url
-        //                     to only contain selected parameters; otherwise <value>1</value> false.</param>
+        //                     to only contain selected parameters; otherwise <value>false</value>.</param>
         protected void Redirect(string redirectPage, bool stripParams)
         {
             // Appends the supplied redirect page to the page related to the requested URL for
@@ -212,13 +211,12 @@ namespace BelmeMex.Layouts.BelmeMex
         // Check if provisioningFromSettingsPage attribute presence in url query string
         // </summary>
         // <returns>
-        // <value>1</value>True, when URL query string has provisioning from settings page attribute;
-        // otherwise <value>0</value>false.
+        // <value>true</value>, when URL query string has provisioning from settings page attribute;
+        // otherwise <value>false</value>.
         // </returns>
         private bool TheUserWasDirectedHereFromSettingsPage()
         {
-            string tmp = Request.QueryString["provisioningFromSettingsPage"];
-            if (string.IsNullOrWhiteSpace(tmp)) return false;
+            if (string.IsNullOrWhiteSpace(Request.QueryString["provisioningFromSettingsPage"])) return false;
             return true;
         }
         // <summary>

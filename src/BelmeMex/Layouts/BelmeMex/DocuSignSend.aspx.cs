@@ -120,11 +120,11 @@ namespace BelmeMex.Layouts.BelmeMex {
                     context.Response.End();
                 }
                 else {
-                    string front = SPContext.Current.Web.Url;
+                    string redirectUrl = SPContext.Current.Web.Url;
                     if (endUrl != null && endUrl.Length > 0)
-                        front = endUrl;
+                        redirectUrl = endUrl;
 
-                    ProgressDlg.End(front, SPRedirectFlags.Default, context, "");
+                    ProgressDlg.End(redirectUrl, SPRedirectFlags.Default, context, "");
                 }
             }
 
@@ -215,12 +215,12 @@ namespace BelmeMex.Layouts.BelmeMex {
                 var type = e.GetType();
                 if (type.FullName == "System.Web.Services.Protocols.SoapException") {
                     var soapEx = (SoapException) e;
-                    var ifcodestart = soapEx.Detail.InnerXml.IndexOf("<ErrorCode");
-                    if (ifcodestart >= 0 && ifcodestart < soapEx.Detail.InnerXml.Length) {
-                        ifcodestart = soapEx.Detail.InnerXml.IndexOf(">", ifcodestart) + 1;
-                        var ifcodeend = soapEx.Detail.InnerXml.IndexOf("</ErrorCode>",
-                                                                       ifcodestart);
-                        code = soapEx.Detail.InnerXml.Substring(ifcodestart, (ifcodeend - ifcodestart));
+                    var errorCodeStart = soapEx.Detail.InnerXml.IndexOf("<ErrorCode");
+                    if (errorCodeStart >= 0 && errorCodeStart < soapEx.Detail.InnerXml.Length) {
+                        errorCodeStart = soapEx.Detail.InnerXml.IndexOf(">", errorCodeStart) + 1;
+                        var errorCodeEnd = soapEx.Detail.InnerXml.IndexOf("</ErrorCode>",
+                                                                          errorCodeStart);
+                        code = soapEx.Detail.InnerXml.Substring(errorCodeStart, (errorCodeEnd - errorCodeStart));
                     }
                 }
             }
@@ -486,7 +486,6 @@ namespace BelmeMex.Layouts.BelmeMex {
             else if (action == "ResetDocusignConfiguration") {
                 if (web.UserIsWebAdmin || web.UserIsSiteAdmin) {
                     var environmentName = Controller.GetEnvironment();
-                    var redirectUrl = string.Empty;
 
                     try {
                         var onFinishURL = Request.QueryString["onFinishURL"];

@@ -98,9 +98,9 @@ namespace BelmeMex.Layouts.BelmeMex
                 // set all the control of this page
                 this.InitializeControlValues();
 
-                Assembly thisExe = System.Reflection.Assembly.GetExecutingAssembly();
+                Assembly thisAssembly = System.Reflection.Assembly.GetExecutingAssembly();
 
-                dsVersion.Text = String.Format("{0}", thisExe.GetName().Version);
+                dsVersion.Text = thisAssembly.GetName().Version.ToString();
             }
             else
             {
@@ -582,8 +582,8 @@ namespace BelmeMex.Layouts.BelmeMex
         {
             this.SetControllerValues();
 
-            string Site = this.SiteList.SelectedValue.ToString();
-            this.LoadFolders(Site);
+            string siteUrl = this.SiteList.SelectedValue;
+            this.LoadFolders(siteUrl);
 
             this.StorageWarningHeader.Visible = true;
             this.CustomLibrarySelectionTable.Visible = true;
@@ -602,10 +602,10 @@ namespace BelmeMex.Layouts.BelmeMex
 
         private void LoadFolders(string site)
         {
-            var valWeb = CurrentSite.OpenWeb(site);
+            var web = CurrentSite.OpenWeb(site);
             this.LibraryList.Items.Clear();
 
-            foreach (SPFolder folder in valWeb.Folders)
+            foreach (SPFolder folder in web.Folders)
             {
                 ListItem item = new ListItem(folder.Name, folder.ServerRelativeUrl);
                 this.LibraryList.Items.Add(item);
@@ -624,10 +624,10 @@ namespace BelmeMex.Layouts.BelmeMex
                 {
                     if (web.IsAppWeb == false)
                     {
-                        ListItem listItem = new ListItem(web.Url.ToString(), web.ServerRelativeUrl);
+                        ListItem listItem = new ListItem(web.Url, web.ServerRelativeUrl);
                         webs.Add(listItem);
 
-                        if (!String.IsNullOrWhiteSpace(Controller.Config.DocumentStorageSiteTitle) && web.Url.ToString() == Controller.Config.DocumentStorageSiteTitle)
+                        if (!String.IsNullOrWhiteSpace(Controller.Config.DocumentStorageSiteTitle) && web.Url == Controller.Config.DocumentStorageSiteTitle)
                         {
                             listItem.Selected = true;
                         }

@@ -174,14 +174,14 @@ namespace BelmeMex.Layouts.BelmeMex
                     {
                         if (credential.CredentialType == SecureStoreCredentialType.Password && credential.Credential != null)
                         {
-                            IntPtr text = Marshal.SecureStringToBSTR(credential.Credential);
+                            IntPtr bstr = Marshal.SecureStringToBSTR(credential.Credential);
                             try
                             {
-                                return Marshal.PtrToStringBSTR(text);
+                                return Marshal.PtrToStringBSTR(bstr);
                             }
                             finally
                             {
-                                Marshal.ZeroFreeBSTR(text);
+                                Marshal.ZeroFreeBSTR(bstr);
                             }
                         }
                     }
@@ -339,15 +339,15 @@ namespace BelmeMex.Layouts.BelmeMex
             }
             else
             {
-                Account site = LoginSiteAccount();
-                if (site == null)
+                Account siteAccount = LoginSiteAccount();
+                if (siteAccount == null)
                 {
                     message = RestError;
                     return false;
                 }
-                if (!site.AddUser(user))
+                if (!siteAccount.AddUser(user))
                 {
-                    message = loginError ?? site.RestError.message;
+                    message = loginError ?? siteAccount.RestError.message;
                     return false;
                 }
             }

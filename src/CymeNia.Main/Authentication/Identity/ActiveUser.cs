@@ -60,16 +60,16 @@ namespace DocuSign.Integrations.Authentication.Identity
             return user;
         }
 
-        public static Account MapTo(ActiveUser account)
+        public static Account MapTo(ActiveUser user)
         {
-            var user = new Account();
-            user.BaseUrl = account.Url;
-            user.Email = account.Email;
-            user.AccountName = account.Name;
-            user.ApiPassword = account.ApiPwd;
-            user.UserId = account.UserId;
-            user.AccountId = account.AccountId;
-            return user;
+            var account = new Account();
+            account.BaseUrl = user.Url;
+            account.Email = user.Email;
+            account.AccountName = user.Name;
+            account.ApiPassword = user.ApiPwd;
+            account.UserId = user.UserId;
+            account.AccountId = user.AccountId;
+            return account;
         }
     }
 }

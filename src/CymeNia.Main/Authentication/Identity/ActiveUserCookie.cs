@@ -52,9 +52,7 @@ namespace DocuSign.Integrations.Authentication.Identity
 
         public static ActiveUser BuildFromCookie(ITokenEncryptor encryptor, HttpCookie cookie)
         {
-            var active = encryptor.Decrypt(cookie.Value);
-
-            return active;
+            return encryptor.Decrypt(cookie.Value);
         }
 
         public static void ExtendSession(HttpCookieCollection cookies,

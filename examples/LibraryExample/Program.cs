@@ -16,8 +16,9 @@ using Newtonsoft.Json;
 namespace LibraryExample
 {
     /// <summary>
-    /// Runs the jobs of the authentication (003) and configuration (004) libraries against the DocuSign stand-in
-    /// seeded from stubs/docusign-seed.json (App.config names it) and prints each result.
+    /// Runs the jobs of the authentication (CymeNia.Main) and configuration (DocuSign.Integrations.Configuration)
+    /// libraries against the DocuSign stand-in seeded from stubs/docusign-seed.json (App.config names it) and prints
+    /// each result.
     /// </summary>
     internal static class Program
     {

@@ -45,7 +45,7 @@ namespace DocuSign.Integration.LorleLia.Installer
         public string ErrorMessage { get; set; }
 
         // The GUID of our feature
-        private Guid featureId = new Guid("542d1d83-e843-401d-a2d2-3c414a860378");
+        private static readonly Guid featureId = new Guid("542d1d83-e843-401d-a2d2-3c414a860378");
 
         // The service SharePoint uses for installing solutions
         private const string AdminServiceName = "SharePoint Administration";
@@ -153,7 +153,7 @@ namespace DocuSign.Integration.LorleLia.Installer
             SiteAction action = SiteAction.NotInstalled;
             foreach (SPFeature feature in site.Features)
             {
-                if (feature.DefinitionId.Equals(new Guid("542d1d83-e843-401d-a2d2-3c414a860378")))
+                if (feature.DefinitionId.Equals(featureId))
                 {
                     action = SiteAction.AlreadyInstalled;
                     break;
@@ -707,29 +707,29 @@ namespace DocuSign.Integration.LorleLia.Installer
 
                     menuOption.Update();
 
-                    SPUserCustomAction docusignChoiceAction0 = list.UserCustomActions.Add();
-                    docusignChoiceAction0.Title = "Go to DocuSign";
-                    docusignChoiceAction0.ImageUrl = "~sitecollection/_layouts/15/images/EvbeZa/docusign.png";
-                    docusignChoiceAction0.Location = "EditControlBlock";
-                    docusignChoiceAction0.Sequence = 10001;
-                    docusignChoiceAction0.Url = "~sitecollection/_layouts/15/BelmeMex/DocuSignSend.aspx?userRequest=GoToDocuSign&ItemId={ItemId}&ListId={ListId}&ItemURL={ItemUrl}&onFinishURL={Source}";
-                    docusignChoiceAction0.Update();
+                    SPUserCustomAction goToDocuSignAction = list.UserCustomActions.Add();
+                    goToDocuSignAction.Title = "Go to DocuSign";
+                    goToDocuSignAction.ImageUrl = "~sitecollection/_layouts/15/images/EvbeZa/docusign.png";
+                    goToDocuSignAction.Location = "EditControlBlock";
+                    goToDocuSignAction.Sequence = 10001;
+                    goToDocuSignAction.Url = "~sitecollection/_layouts/15/BelmeMex/DocuSignSend.aspx?userRequest=GoToDocuSign&ItemId={ItemId}&ListId={ListId}&ItemURL={ItemUrl}&onFinishURL={Source}";
+                    goToDocuSignAction.Update();
 
-                    SPUserCustomAction docusignChoiceAction1 = list.UserCustomActions.Add();
-                    docusignChoiceAction1.Title = "Get signatures with DocuSign";
-                    docusignChoiceAction1.ImageUrl = "~sitecollection/_layouts/15/images/EvbeZa/docusign.png";
-                    docusignChoiceAction1.Location = "EditControlBlock";
-                    docusignChoiceAction1.Sequence = 10002;
-                    docusignChoiceAction1.Url = "~sitecollection/_layouts/15/BelmeMex/DocuSignSend.aspx?userRequest=SendWithDocuSign&ItemId={ItemId}&ListId={ListId}&ItemURL={ItemUrl}&onFinishURL={Source}";
-                    docusignChoiceAction1.Update();
+                    SPUserCustomAction sendAction = list.UserCustomActions.Add();
+                    sendAction.Title = "Get signatures with DocuSign";
+                    sendAction.ImageUrl = "~sitecollection/_layouts/15/images/EvbeZa/docusign.png";
+                    sendAction.Location = "EditControlBlock";
+                    sendAction.Sequence = 10002;
+                    sendAction.Url = "~sitecollection/_layouts/15/BelmeMex/DocuSignSend.aspx?userRequest=SendWithDocuSign&ItemId={ItemId}&ListId={ListId}&ItemURL={ItemUrl}&onFinishURL={Source}";
+                    sendAction.Update();
 
-                    SPUserCustomAction docusignChoiceAction2 = list.UserCustomActions.Add();
-                    docusignChoiceAction2.Title = "Sign With DocuSign";
-                    docusignChoiceAction2.ImageUrl = "~sitecollection/_layouts/15/images/EvbeZa/DSIcon16x16.gif";
-                    docusignChoiceAction2.Location = "EditControlBlock";
-                    docusignChoiceAction2.Sequence = 10003;
-                    docusignChoiceAction2.Url = "~sitecollection/_layouts/15/BelmeMex/DocuSignSend.aspx?userRequest=SignWithDocuSign&ItemId={ItemId}&ListId={ListId}&ItemURL={ItemUrl}&onFinishURL={Source}";
-                    docusignChoiceAction2.Update();
+                    SPUserCustomAction signAction = list.UserCustomActions.Add();
+                    signAction.Title = "Sign With DocuSign";
+                    signAction.ImageUrl = "~sitecollection/_layouts/15/images/EvbeZa/DSIcon16x16.gif";
+                    signAction.Location = "EditControlBlock";
+                    signAction.Sequence = 10003;
+                    signAction.Url = "~sitecollection/_layouts/15/BelmeMex/DocuSignSend.aspx?userRequest=SignWithDocuSign&ItemId={ItemId}&ListId={ListId}&ItemURL={ItemUrl}&onFinishURL={Source}";
+                    signAction.Update();
 
                     list.RootFolder.Properties["DocSign_Enabled"] = "1";
                     list.RootFolder.Update();
@@ -753,7 +753,7 @@ namespace DocuSign.Integration.LorleLia.Installer
                 }
                 var services = new SPWebServiceCollection(farm);
                
-                bool savedSocialSecretInStore = false;
+                bool savedApiPasswordInStore = false;
                 foreach (var service in services)
                 {
                     foreach (var webApp in service.WebApplications)
@@ -764,12 +764,12 @@ namespace DocuSign.Integration.LorleLia.Installer
                             {
                                 if (IsFeatureInstalledOnSite(site) == SiteAction.AlreadyInstalled)
                                 {
-                                    if (!savedSocialSecretInStore)
+                                    if (!savedApiPasswordInStore)
                                     {
                                         try
                                         {
                                             StoreInSharePointSecureStorage(site, Settings.ApiPassword);
-                                            savedSocialSecretInStore = true;
+                                            savedApiPasswordInStore = true;
                                         }
                                         catch (Exception sx)
                                         {
@@ -829,7 +829,7 @@ namespace DocuSign.Integration.LorleLia.Installer
 
                 try
                 {
-                    // update the social secret API password in the SharePoint secure store.
+                    // update the API password in the SharePoint secure store.
                     StoreInSharePointSecureStorage(web.Site, Settings.ApiPassword);
                 }
                 catch (Exception sx)
@@ -868,7 +868,7 @@ namespace DocuSign.Integration.LorleLia.Installer
             ProgressLog.Instance.Write(string.Format("Finished updating DocuSign settings for web: {0}", web.Url), ProgressLog.Status.Information);
         }
 
-        private void StoreInSharePointSecureStorage(SPSite site, string st)
+        private void StoreInSharePointSecureStorage(SPSite site, string password)
         {
             // Get secure store serivice proxy:
             SecureStoreServiceProxy proxy = new SecureStoreServiceProxy();
@@ -889,7 +889,7 @@ namespace DocuSign.Integration.LorleLia.Installer
           
             // Add fields/credentials to store
             List<ISecureStoreCredential> credValues = new List<ISecureStoreCredential>();
-            credValues.Add(new SecureStoreCredential(MakeSecureString(st), SecureStoreCredentialType.Password));
+            credValues.Add(new SecureStoreCredential(MakeSecureString(password), SecureStoreCredentialType.Password));
 
             // Values must be in the same order as the credential types defined for your application
             SecureStoreCredentialCollection credentials = new SecureStoreCredentialCollection(credValues);
@@ -906,8 +906,8 @@ namespace DocuSign.Integration.LorleLia.Installer
             // as defined by the TargetApplicationField class.
             List<TargetApplicationField> fields = new List<TargetApplicationField>();
 
-            TargetApplicationField f2 = new TargetApplicationField("ApiPassword", true, SecureStoreCredentialType.Password);
-            fields.Add(f2);
+            TargetApplicationField apiPasswordField = new TargetApplicationField("ApiPassword", true, SecureStoreCredentialType.Password);
+            fields.Add(apiPasswordField);
 
             // set the target application administrator credentials
             List<SecureStoreServiceClaim> adminClaims = new List<SecureStoreServiceClaim>();
@@ -948,15 +948,15 @@ namespace DocuSign.Integration.LorleLia.Installer
             if (str == null)
                 return null;
 
-            SecureString str2 = new SecureString();
+            SecureString secret = new SecureString();
             var chars = str.ToCharArray();
             for (int i = 0; i < chars.Length; i++)
             {
-                str2.AppendChar(chars[i]);
+                secret.AppendChar(chars[i]);
                 chars[i] = '0';
             }
 
-            return str2;
+            return secret;
 
         }
 

@@ -105,7 +105,6 @@ namespace DocuSign.Integrations.Encryption
             }
 
             string result = string.Empty;
-            byte[] unicodeData = Encoding.Unicode.GetBytes(data.ToCharArray());
             byte[] clearText = new byte[data.Length];
             ASCIIEncoding dataEncoder = new ASCIIEncoding();
             dataEncoder.GetBytes(data, 0, data.Length, clearText, 0);

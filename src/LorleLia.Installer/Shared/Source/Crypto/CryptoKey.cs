@@ -192,10 +192,7 @@ namespace DocuSign.Integrations.Encryption
             {
                 return null;
             }
-            System.Text.UTF8Encoding encoding = new System.Text.UTF8Encoding();
-            Decoder utf8Decode = encoding.GetDecoder();
-            byte[] keyData = Convert.FromBase64String(encodedStr);
-            return keyData;
+            return Convert.FromBase64String(encodedStr);
         }
 
         #endregion

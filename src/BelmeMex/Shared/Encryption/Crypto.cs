@@ -71,7 +71,7 @@ namespace DocuSign.Integrations.Encryption
 				throw ex;
 			}
 
-			if (Algorithm.IV.Length == 0 || Algorithm.Key.Length == 0)
+			if (!Initialized)
 			{
 				throw new IndexOutOfRangeException("Cryptography not initialized");
 			}

@@ -77,7 +77,7 @@ namespace DocuSign.Integrations.Encryption
                 throw ex;
             }
 
-            if ((this.Algorithm.IV.Length == 0) || (this.Algorithm.Key.Length == 0))
+            if (!this.Initialized)
             {
                 throw new IndexOutOfRangeException("Cryptography not initialized");
             }
@@ -105,9 +105,7 @@ namespace DocuSign.Integrations.Encryption
             }
 
             string result = string.Empty;
-            byte[] clearText = new byte[data.Length];
-            ASCIIEncoding dataEncoder = new ASCIIEncoding();
-            dataEncoder.GetBytes(data, 0, data.Length, clearText, 0);
+            byte[] clearText = Encoding.UTF8.GetBytes(data);
             using (ICryptoTransform transform = this.Algorithm.CreateEncryptor())
             {
                 using (MemoryStream clearTextStream = new MemoryStream(clearText))

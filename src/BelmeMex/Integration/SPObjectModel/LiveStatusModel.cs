@@ -143,11 +143,11 @@ namespace BelmeMex
         // logic for file splitting and sender/recipient cells is duplicated in other model
         private StatusListItem FormatStatusItem(StatusListItem item)
         {
-            var files = item.SPFileName.Split('|');
+            var files = (item.SPFileName ?? string.Empty).Split('|');
             String fileNames = "";
             if (files.Length == 1)
             {
-                fileNames = TruncateIfNeeded(item.SPFileName);
+                fileNames = TruncateIfNeeded(files[0]);
             }
             else
             {

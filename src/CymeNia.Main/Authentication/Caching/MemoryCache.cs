@@ -15,15 +15,18 @@ namespace DocuSign.Integrations.Authentication.Caching
 
         public void Push(string data, string uniqueIdentifier)
         {
-            if (!_stateCache.ContainsKey(uniqueIdentifier))
+            lock (_lock)
             {
-                StampData(uniqueIdentifier);
-            }
+                if (!_stateCache.ContainsKey(uniqueIdentifier))
+                {
+                    StampData(uniqueIdentifier);
+                }
 
-            _stateCache.AddOrUpdate(uniqueIdentifier, data, (k, oldVal) =>
-            {
-                return data;
-            });
+                _stateCache.AddOrUpdate(uniqueIdentifier, data, (k, oldVal) =>
+                {
+                    return data;
+                });
+            }
 
             if (_stateCache.Count > _peakCount)
                 _peakCount = _stateCache.Count;

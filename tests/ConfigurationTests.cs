@@ -34,8 +34,8 @@ public class ConfigurationTests
     }
 
     [Fact]
-    public void HostUrlIsSchemeAndHost()
+    public void HostUrlIsSchemeHostAndPort()
     {
-        Assert.Equal("https://portal.example.test/", _config.GetHostUrl(new Uri("https://portal.example.test:8443/app/page?x=1")));
+        Assert.Equal("https://portal.example.test:8443/", _config.GetHostUrl(new Uri("https://portal.example.test:8443/app/page?x=1")));
     }
 }

@@ -30,7 +30,7 @@ namespace DocuSign.Integrations.Configuration
 
             result.Append(uri.Scheme);
             result.Append("://");
-            result.Append(uri.Host);
+            result.Append(uri.Authority);
 
            
 
